@@ -1,0 +1,215 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using Branevik.Lib.Tra;
+using Branevik.PhotoManager.Classes;
+
+namespace Branevik.PhotoManager.Classes.Utilities
+{
+    /// <summary>
+    /// Initialize must be called before TempOptimizeFolderPath or any method that uses it, because
+    /// _Manager stays null until then.
+    /// </summary>
+    internal static class ImageManipulation
+    {
+        private static AppraiseItManager _Manager;
+
+        public static string TempOptimizeFolderPath
+        {
+            get
+            {
+                // The folder is "My <ApplicationName>\<ProgramName>\OptimizedImages" under the
+                // user's Personal folder.
+                string path = string.Format(
+                    @"{0}\My {1}\{2}\OptimizedImages",
+                    Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+                    ((TraConfig)_Manager).ApplicationName,
+                    _Manager.ProgramName
+                );
+
+                return path;
+            }
+        }
+        public static void Initialize(ref AppraiseItManager mgr)
+        {
+            _Manager = mgr;
+
+            // Clears files left by earlier runs. An IOException, for example a file still in use,
+            // is ignored, and the folder is kept.
+            if (Directory.Exists(TempOptimizeFolderPath))
+            {
+                try
+                {
+                    // DeleteFolder removes files only, so a leftover subfolder makes
+                    // Directory.Delete fail and the folder stays.
+                    DeleteFolder(TempOptimizeFolderPath);
+                }
+                catch (IOException)
+                {
+                }
+            }
+
+            if (!Directory.Exists(TempOptimizeFolderPath))
+            {
+                Directory.CreateDirectory(TempOptimizeFolderPath);
+            }
+        }
+
+        public static string CreateNewTempFilePath()
+        {
+            // A new Guid per call gives each JPEG a unique name.
+            return string.Format("{0}\\{1}.{2}", TempOptimizeFolderPath, Guid.NewGuid(), "jpg");
+        }
+
+        public static Image GetThumbnailImage(string inFullFilePath)
+        {
+            Size originalSize;
+            Image image = ImageManipulation.GetThumbnailImage(inFullFilePath, out originalSize);
+            return image;
+        }
+
+        /// <summary>
+        /// Fits the image inside 190×170. An image already that small or smaller is returned as-is
+        /// and the caller owns it; otherwise the original is disposed and a new bitmap is returned.
+        /// </summary>
+        public static Image GetThumbnailImage(string inFullFilePath, out Size originalSize)
+        {
+            bool disposeImageOnError = true;
+            Bitmap origImage = new Bitmap(inFullFilePath);
+            try
+            {
+                originalSize = origImage.Size;
+                double origWidth = originalSize.Width;
+                double origHeight = originalSize.Height;
+                if (origWidth <= 190 && origHeight <= 170)
+                {
+                    disposeImageOnError = false;
+                    return origImage;
+                }
+
+                double newWidth;
+                double newHeight;
+                double factor;
+                double inversFactor;
+                // The longer side is scaled to its limit. A 1000×500 image becomes 190×95, and a
+                // 500×1000 image becomes 85×170. A wide image may still come out taller than 170,
+                // for example 200×190 becomes 190×180.
+                if (origWidth > origHeight)
+                {
+                    factor = origHeight / origWidth;
+                    newWidth = 190;
+                    newHeight = factor * newWidth;
+                }
+                else
+                {
+                    inversFactor = origWidth / origHeight;
+                    newHeight = 170;
+                    newWidth = inversFactor * newHeight;
+                }
+
+                int imageWidth = (int)newWidth;
+                int imageHeight = (int)newHeight;
+                Image thumbnailImage = new Bitmap(imageWidth, imageHeight);
+                try
+                {
+                    using (Graphics g = Graphics.FromImage(thumbnailImage))
+                    {
+                        g.DrawImage(origImage, 0, 0, imageWidth, imageHeight);
+                    }
+                    return thumbnailImage;
+                }
+                catch (Exception)
+                {
+                    thumbnailImage.Dispose();
+                    throw;
+                }
+            }
+            catch (Exception)
+            {
+                disposeImageOnError = true;
+                throw;
+            }
+            finally
+            {
+                // Cleared only on the path that hands the original back to the caller.
+                if (disposeImageOnError)
+                {
+                    origImage.Dispose();
+                }
+            }
+        }
+
+        public static void OptimizeImage(
+            string inFullFilePath,
+            string outFullFilePath,
+            int inWidth,
+            int CompressionsLevel)
+        {
+            using (Image im = Image.FromFile(inFullFilePath))
+            {
+                // Height follows the requested width at the source ratio. A 1600×1200 image at
+                // width 800 gives 800×600, with truncation.
+                float ratio = (float)im.Height / (float)im.Width;
+                int height = (int)(inWidth * ratio);
+
+                // A Bitmap cannot be created with every source pixel format; indexed formats make
+                // Graphics.FromImage throw.
+                using (Bitmap newBitmap = new Bitmap((int)inWidth, (int)height, im.PixelFormat))
+                {
+                    using (Graphics g = Graphics.FromImage(newBitmap))
+                    {
+                        g.DrawImage(im, 0, 0, (int)inWidth, (int)height);
+
+                        // This is the place where we store the final image Compression_Level up.
+                        using (EncoderParameter eparam = new EncoderParameter(Encoder.Quality, (long)CompressionsLevel))
+                        {
+                            // get the image codec for jpeg
+                            ImageCodecInfo ici = GetEncoderInfo("image/jpeg");
+
+                            // We create the collection of parameters with the Number of parameters as parameter which is one.
+                            using (EncoderParameters eparams = new EncoderParameters(1))
+                            {
+                                // We pass our EncoderInformation to our collection of EncoderParameters.
+                                eparams.Param[0] = eparam;
+
+                                // Save optimized image to the given path
+                                newBitmap.Save(outFullFilePath, ici, eparams);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        private static ImageCodecInfo GetEncoderInfo(String mimeType)
+        {
+            ImageCodecInfo[] encoders = ImageCodecInfo.GetImageEncoders();
+            // Returns null when no encoder matches, and Save then fails.
+            for (int j = 0; j < encoders.Length; j++)
+            {
+                if (encoders[j].MimeType == mimeType)
+                    return encoders[j];
+            }
+            return null;
+        }
+
+        public static void DeleteFolder(string strFolder)
+        {
+            // Get Files in Folder
+            string[] strFileArray = Directory.GetFiles(strFolder);
+
+            // Delete Files
+            foreach (string file in strFileArray)
+            {
+                // Clears ReadOnly and similar attributes, which would otherwise make File.Delete
+                // throw.
+                File.SetAttributes(file, FileAttributes.Normal);
+                File.Delete(file);
+            }
+
+            // Delete Folder
+            Directory.Delete(strFolder);
+        }
+    }
+}
