@@ -1,6 +1,7 @@
 using System;
 using Branevik.PhotoManager.Classes;
 using Branevik.PhotoManager.Classes.Utilities;
+using Branevik.PhotoManager.Forms;
 using Branevik.Lib.Util;
 using Branevik.Lib.Tra;
 using System.Threading;

@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Drawing;
 using Branevik.PhotoManager.Classes;
 using Branevik.PhotoManager.Controls;
+using Branevik.PhotoManager.Forms;
 using Branevik.PhotoManager.Properties;
 using Branevik.PhotoManager.Shared;
 using Branevik.PhotoManager.Controls.UserControls;

@@ -41,7 +41,7 @@ namespace Branevik.PhotoManager.Classes
     {
       // The dictionary file is expected beside the application; InitAppraiseItManager throws
       // FileNotFoundException before anything reads it if it is missing.
-      m_strPhotoAddendaDictionary = this.AppDir + "\\" + _PhotogragphAddendaXmlFile;
+      m_strPhotoAddendaDictionary = Path.Combine(this.AppDir, _PhotogragphAddendaXmlFile);
       m_PhotographAddendaSettings = new CAppraisalSettings();
     }
 
@@ -323,9 +323,9 @@ namespace Branevik.PhotoManager.Classes
       get
       {
         // The path is built on every read, and the folder is created if it does not yet exist.
-        string backupFolder = string.Format("{0}\\My {1}\\{2}\\Backup", Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-          this.ApplicationName,
-          this.ProgramName);
+        string backupFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+          "My " + this.ApplicationName,
+          this.ProgramName, "Backup");
 
         if (!Directory.Exists(backupFolder))
         {
@@ -345,10 +345,10 @@ namespace Branevik.PhotoManager.Classes
       {
         // Unlike the backup folder, this one is not created here; callers must make sure it
         // exists.
-        string backupFolder = string.Format("{0}\\My {1}\\{2}\\TempImages",
+        string backupFolder = Path.Combine(
           Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-          this.ApplicationName,
-          this.ProgramName);
+          "My " + this.ApplicationName,
+          this.ProgramName, "TempImages");
 
         return backupFolder;
       }
@@ -369,14 +369,14 @@ namespace Branevik.PhotoManager.Classes
           // A group setting puts the file in the shared data folder; otherwise it is a
           // per-installation file under the add-on folder.
           string dll = this.DataDir; 
-          photoDescriptionsFile = string.Format("{0}\\{1}",
+          photoDescriptionsFile = Path.Combine(
                                                 dll,
                                                 "GroupPhotoDescriptions.txt");
         }
         else
         {
-          photoDescriptionsFile = string.Format("{0}\\ADDONS\\IMAGEMANAGER\\{1}",
-                                                this.AppDir,
+          photoDescriptionsFile = Path.Combine(
+                                                this.AppDir, "ADDONS", "IMAGEMANAGER",
                                                 "UserPhotoDescriptions.txt");
         }
 

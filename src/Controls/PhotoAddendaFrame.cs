@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using Branevik.PhotoManager.Forms;
 using System.ComponentModel;
 using Branevik.PhotoManager.Classes;
+using Branevik.PhotoManager.Classes.Utilities;
 using System.IO;
 using Branevik.Lib.Util;
 
@@ -424,7 +425,7 @@ namespace Branevik.PhotoManager.Controls
                         // The clipboard image is saved as a new uniquely named JPEG in the private
                         // folder, so any file the frame held before is left untouched.
                         var tempFolder = m_AppraiseItManager         .PrivateDir;
-                        var tempFolder2 = tempFolder + "\\";
+                        var tempFolder2 = tempFolder + Path.DirectorySeparatorChar;
                         var ImageLocation = IOUtility.CreateUniqueFilePath(tempFolder2, ".jpg");
                         img.Save( ImageLocation, ImageFormat.Jpeg);
 
@@ -519,7 +520,7 @@ namespace Branevik.PhotoManager.Controls
                     var outFolder = m_AppraiseItManager.TempImageFolder;
                     // A GUID file name keeps each dropped copy separate, so recycling or editing
                     // the source never affects this frame's file.
-                    var outputLocation = string.Format("{0}\\{1}.jpg", outFolder, Guid.NewGuid().ToString());
+                    var outputLocation = Path.Combine(outFolder, Guid.NewGuid().ToString() + ".jpg");
 
                     #endregion
 

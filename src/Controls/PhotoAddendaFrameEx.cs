@@ -10,6 +10,7 @@ using Branevik.Lib.Util;
 using Branevik.PhotoManager.Properties;
 using Branevik.PhotoManager.Forms;
 using Branevik.PhotoManager.Classes;
+using Branevik.PhotoManager.Classes.Utilities;
 
 namespace Branevik.PhotoManager.Controls
 {
@@ -454,7 +455,7 @@ namespace Branevik.PhotoManager.Controls
                     using (Image img = Clipboard.GetImage())
                     {
                         string tempDir = m_AppraiseItManager.PrivateDir;
-                        string filePathRoot = tempDir + @"\";
+                        string filePathRoot = tempDir + Path.DirectorySeparatorChar;
                         // The name comes from a unique-path helper in the private folder, so a
                         // paste never replaces an existing file.
                         string filePath = IOUtility.CreateUniqueFilePath(filePathRoot, ".jpg");
@@ -566,7 +567,7 @@ namespace Branevik.PhotoManager.Controls
                     string tempImageDir = m_AppraiseItManager.TempImageFolder;
                     // A GUID file name keeps every drop distinct. File.Copy, called without
                     // overwrite, would throw if the name were already taken.
-                    string filePath = String.Format(@"{0}\{1}.jpg", tempImageDir, Guid.NewGuid());
+                    string filePath = Path.Combine(tempImageDir, Guid.NewGuid() + ".jpg");
 
                     if (!Directory.Exists(tempImageDir))
                     {

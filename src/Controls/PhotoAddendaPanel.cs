@@ -5,6 +5,7 @@ using Branevik.Lib.Tra.TraOleNet;
 using System.IO;
 using Branevik.PhotoManager;
 using Branevik.PhotoManager.Classes;
+using Branevik.PhotoManager.Forms;
 using Branevik.PhotoManager.Properties;
 
 

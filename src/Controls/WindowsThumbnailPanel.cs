@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using Branevik.PhotoManager.Classes.Utilities;
 using Branevik.PhotoManager.Classes;
+using Branevik.PhotoManager.Forms;
 
 namespace Branevik.PhotoManager.Controls
 {
@@ -685,7 +686,7 @@ namespace Branevik.PhotoManager.Controls
                     string imageFile = Path.GetFileName(imagePath);
                     // The copy target is built from m_FolderPath, which is only set by
                     // LoadDirectory.
-                    string file = string.Format("{0}\\{1}", m_FolderPath, imageFile);
+                    string file = Path.Combine(m_FolderPath, imageFile);
 
                     // An existing file with the same name is left alone, and no thumbnail is added
                     // for it.
@@ -695,7 +696,7 @@ namespace Branevik.PhotoManager.Controls
                         File.Copy(imagePath, file);
 
                         //Add it to the thumbnail panel...
-                        AddControlToFlowLayoutPanel(imagePath, false);
+                        AddControlToFlowLayoutPanel(file, false);
                     }
                 }
             }

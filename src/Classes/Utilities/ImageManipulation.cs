@@ -21,11 +21,11 @@ namespace Branevik.PhotoManager.Classes.Utilities
             {
                 // The folder is "My <ApplicationName>\<ProgramName>\OptimizedImages" under the
                 // user's Personal folder.
-                string path = string.Format(
-                    @"{0}\My {1}\{2}\OptimizedImages",
+                string path = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                    ((TraConfig)_Manager).ApplicationName,
-                    _Manager.ProgramName
+                    "My " + ((TraConfig)_Manager).ApplicationName,
+                    _Manager.ProgramName,
+                    "OptimizedImages"
                 );
 
                 return path;
@@ -59,7 +59,7 @@ namespace Branevik.PhotoManager.Classes.Utilities
         public static string CreateNewTempFilePath()
         {
             // A new Guid per call gives each JPEG a unique name.
-            return string.Format("{0}\\{1}.{2}", TempOptimizeFolderPath, Guid.NewGuid(), "jpg");
+            return Path.Combine(TempOptimizeFolderPath, string.Format("{0}.{1}", Guid.NewGuid(), "jpg"));
         }
 
         public static Image GetThumbnailImage(string inFullFilePath)
