@@ -444,6 +444,9 @@ namespace Branevik.PhotoManager.Controls
                 thumbnail.Size = Properties.Settings.Default.ThumbnailSize;
                 thumbnail.OnThumbnailActivated += WindowsThumbnail_OnThumbnailActivated;
                 thumbnail.OnCustomClick += temp_OnCustomClick;
+                // The control is added to the panel before SetImage is called on it.
+                flowLayoutPanelMain.Controls.Add(thumbnail);
+                thumbnail.SetImage(filePath);
                 if (bLookupImageDescription)
                 {
                     //We are using an Appraise-It source file as our source for images
@@ -454,9 +457,6 @@ namespace Branevik.PhotoManager.Controls
                     // called first.
                     thumbnail.Text = m_AppraiseItManager.GetPhotographFrameDescription(fileName);
                 }
-                // The control is added to the panel before SetImage is called on it.
-                flowLayoutPanelMain.Controls.Add(thumbnail);
-                thumbnail.SetImage(filePath);
             }
             catch (Exception)
             {

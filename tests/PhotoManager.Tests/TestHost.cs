@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Timer = System.Windows.Forms.Timer;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Branevik.Lib.Tra.TraOleNet;
 using Branevik.PhotoManager.Classes;
 using Branevik.PhotoManager.Classes.Utilities;
@@ -78,8 +80,35 @@ namespace Branevik.PhotoManager.Tests
         /// </summary>
         public frmMain MainForm()
         {
-            typeof(ShellItem).GetField("m_bHaveRootShell", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            AllowNewDesktopItem();
             return new frmMain(Manager, Toolkit);
+        }
+
+        public static void AllowNewDesktopItem()
+        {
+            typeof(ShellItem).GetField("m_bHaveRootShell", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        }
+
+        /// <summary>
+        /// Answers the next modal dialog of type T from inside its message loop.
+        /// </summary>
+        public static void AnswerDialog<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T)
+                    {
+                        timer.Dispose();
+                        answer((T)form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
         }
 
         public static object Call(object target, string method, params object[] args)

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Branevik.PhotoManager.Controls;
+using Branevik.PhotoManager.Controls.UserControls;
+using Branevik.PhotoManager.Properties;
+using Xunit;
+
+namespace Branevik.PhotoManager.Tests
+{
+    public class MainFormTests
+    {
+        private static List<string> ThumbnailNames(frmMain form)
+        {
+            WindowsThumbnailPanel panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+            return TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls.Cast<WindowsThumbnail>()
+                .Select(thumbnail => Path.GetFileName(thumbnail.ImageLocation)).ToList();
+        }
+
+        [Fact]
+        public void TheSplashConnectsToTheHostAndBuildsTheMainForm()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda=subphoto"))
+            using (frmSplashScreen splash = new frmSplashScreen())
+            {
+                TestHost.AllowNewDesktopItem();
+                splash.Initialize(host.Manager);
+
+                Application.Run(splash);
+
+                Assert.Equal(DialogResult.OK, splash.DialogResult);
+                using (Form main = splash.ApplicationForm)
+                    Assert.IsType<frmMain>(main);
+            }
+        }
+
+        [Fact]
+        public void AFolderLoadsItsImagesInTheChosenOrderAndIntoHistory()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            {
+                string folder = Directory.CreateDirectory(Path.Combine(host.Folder, "photos")).FullName;
+                File.WriteAllBytes(Path.Combine(folder, "small.jpg"), new byte[10]);
+                File.WriteAllBytes(Path.Combine(folder, "large.png"), new byte[90]);
+                File.WriteAllBytes(Path.Combine(folder, "notes.txt"), new byte[900]);
+                Settings.Default.SortBy_Option = "Size";
+                Settings.Default.SortBy_Ascending = false;
+                using (frmMain form = host.MainForm())
+                {
+                    TestHost.Call(form, "ChangeDirectory", folder, "/\\/tmp\\photos");
+
+                    Assert.Equal(new[] { "large.png", "small.jpg" }, ThumbnailNames(form));
+                    Assert.Contains(folder, TestHost.Field<ComboBox>(form, "cbRecentHistory").Items.Cast<string>());
+                    Assert.Equal(folder + "|/\\/tmp\\photos", Settings.Default.LastUsedDirectory);
+                }
+            }
+        }
+
+        [Fact]
+        public void FoldersWithMoreFilesThanAPageArePaged()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            {
+                foreach (string name in new[] { "a.jpg", "b.jpg", "c.jpg" })
+                    host.Image("photos/" + name, 10, 10);
+                Settings.Default.ThumbnailViewMaxCount = 2;
+                using (frmMain form = host.MainForm())
+                {
+                    TestHost.Call(form, "ChangeDirectory", Path.Combine(host.Folder, "photos"), "/");
+                    WindowsThumbnailPanel panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+                    WindowsThumbnailPanelPageTurner turner = TestHost.Field<WindowsThumbnailPanelPageTurner>(panel, "windowsThumbnailPanelPageTurner1");
+                    Assert.Equal(new[] { "a.jpg", "b.jpg" }, ThumbnailNames(form));
+                    Assert.Equal(2, turner.TotalPages);
+
+                    TestHost.Call(turner, "btnNext_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "c.jpg" }, ThumbnailNames(form));
+
+                    TestHost.Call(turner, "btnNext_Click", null, EventArgs.Empty);
+                    Assert.Equal(2, turner.CurrentPage);
+                    TestHost.Call(turner, "btnPrevious_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "a.jpg", "b.jpg" }, ThumbnailNames(form));
+                }
+            }
+        }
+
+        [Fact]
+        public void AFrameDroppedOnTheFolderAddsItsCopy()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda=addphoto"))
+            {
+                string folder = Path.GetDirectoryName(host.Image("photos/a.jpg", 10, 10));
+                string framePhoto = host.Image("frame/dropped.jpg", 10, 10);
+                using (frmMain form = host.MainForm())
+                using (PhotoAddendaFrameEx frame = new PhotoAddendaFrameEx(host.Manager))
+                {
+                    TestHost.Call(form, "ChangeDirectory", folder, "/");
+                    frame.ImageLocation = framePhoto;
+                    WindowsThumbnailPanel panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+
+                    TestHost.Call(panel, "flowLayoutPanelMain_DragDrop", null,
+                        new DragEventArgs(new DataObject(frame), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+                    WindowsThumbnail added = TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls.Cast<WindowsThumbnail>().Last();
+                    Assert.Equal(Path.Combine(folder, "dropped.jpg"), added.ImageLocation);
+                    Assert.True(File.Exists(added.ImageLocation));
+                }
+            }
+        }
+
+        [Fact]
+        public void SearchFindsOldReportsByAddressAndShowsTheirPhotos()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            {
+                string elm = Path.Combine(host.Manager.DataDir, "12 Elm Street Springfield IL " + Guid.NewGuid().ToString("N"));
+                string oak = Path.Combine(host.Manager.DataDir, "40 Oak Avenue Springfield IL " + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(elm);
+                Directory.CreateDirectory(oak);
+                File.WriteAllText(Path.Combine(elm, "SubjectRear.jpg"), "");
+                File.WriteAllText(Path.Combine(elm, "SubjectFront.JPG"), "");
+                File.WriteAllText(Path.Combine(elm, "notes.txt"), "");
+                try
+                {
+                    using (frmMain form = host.MainForm())
+                    {
+                        uc_Search search = TestHost.Field<uc_Search>(form, "_SearchControl");
+                        ListBox results = TestHost.Field<ListBox>(search, "lstResults");
+                        TestHost.Field<TextBox>(search, "txtStreet").Text = "elm street";
+                        TestHost.Field<TextBox>(search, "txtCity").Text = "SPRINGFIELD";
+                        TestHost.Call(search, "btnSearch_Click", null, EventArgs.Empty);
+
+                        Assert.Equal(new[] { Path.GetFileName(elm) }, results.Items.Cast<string>());
+
+                        results.SelectedIndex = 0;
+
+                        Assert.Equal(new[] { "SubjectFront.JPG", "SubjectRear.jpg" }, ThumbnailNames(form));
+                        WindowsThumbnailPanel panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+                        Assert.Equal("Front of Subject", TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls[0].Text);
+
+                        TestHost.Field<TextBox>(search, "txtStreet").Text = "";
+                        TestHost.Call(search, "btnSearch_Click", null, EventArgs.Empty);
+                        Assert.Contains(Path.GetFileName(oak), results.Items.Cast<string>());
+                        Assert.Contains(Path.GetFileName(elm), results.Items.Cast<string>());
+                    }
+                }
+                finally
+                {
+                    Directory.Delete(elm, true);
+                    Directory.Delete(oak, true);
+                }
+            }
+        }
+    }
+}
