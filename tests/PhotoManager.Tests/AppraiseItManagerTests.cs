@@ -188,6 +188,8 @@ namespace Branevik.PhotoManager.Tests
                 Settings.Default.UseGroupPhotoDescriptions = group;
                 string file = host.Manager.CustomPhotoDescriptionsFilePath;
                 Assert.Equal(group ? host.Manager.DataDir : Path.Combine(host.Manager.AppDir, "ADDONS", "IMAGEMANAGER"), Path.GetDirectoryName(file));
+                // The group file lies in the user's data folder, so what it held is put back after.
+                string saved = File.Exists(file) ? File.ReadAllText(file) : null;
                 File.WriteAllLines(file, new[] { "Attic", "", "Zoning Map" });
                 try
                 {
@@ -200,7 +202,10 @@ namespace Branevik.PhotoManager.Tests
                 }
                 finally
                 {
-                    File.Delete(file);
+                    if (saved == null)
+                        File.Delete(file);
+                    else
+                        File.WriteAllText(file, saved);
                 }
             }
         }

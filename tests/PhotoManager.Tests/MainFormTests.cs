@@ -114,8 +114,10 @@ namespace Branevik.PhotoManager.Tests
         {
             using (TestHost host = new TestHost("ListPhotoAddenda="))
             {
-                string elm = Path.Combine(host.Manager.DataDir, "12 Elm Street Springfield IL " + Guid.NewGuid().ToString("N"));
-                string oak = Path.Combine(host.Manager.DataDir, "40 Oak Avenue Springfield IL " + Guid.NewGuid().ToString("N"));
+                // The data folder is the user's, so the test's reports carry a number of their own.
+                string number = Guid.NewGuid().ToString("N");
+                string elm = Path.Combine(host.Manager.DataDir, number + " Elm Street Springfield IL 62701");
+                string oak = Path.Combine(host.Manager.DataDir, number + " Oak Avenue Springfield IL 62702");
                 Directory.CreateDirectory(elm);
                 Directory.CreateDirectory(oak);
                 File.WriteAllText(Path.Combine(elm, "SubjectRear.jpg"), "");
@@ -127,7 +129,7 @@ namespace Branevik.PhotoManager.Tests
                     {
                         uc_Search search = TestHost.Field<uc_Search>(form, "_SearchControl");
                         ListBox results = TestHost.Field<ListBox>(search, "lstResults");
-                        TestHost.Field<TextBox>(search, "txtStreet").Text = "elm street";
+                        TestHost.Field<TextBox>(search, "txtStreet").Text = number.ToUpper() + " elm street";
                         TestHost.Field<TextBox>(search, "txtCity").Text = "SPRINGFIELD";
                         TestHost.Call(search, "btnSearch_Click", null, EventArgs.Empty);
 
@@ -140,6 +142,7 @@ namespace Branevik.PhotoManager.Tests
                         Assert.Equal("Front of Subject", TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls[0].Text);
 
                         TestHost.Field<TextBox>(search, "txtStreet").Text = "";
+                        TestHost.Field<TextBox>(search, "txtCity").Text = "";
                         TestHost.Call(search, "btnSearch_Click", null, EventArgs.Empty);
                         Assert.Contains(Path.GetFileName(oak), results.Items.Cast<string>());
                         Assert.Contains(Path.GetFileName(elm), results.Items.Cast<string>());
