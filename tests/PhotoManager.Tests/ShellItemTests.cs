@@ -10,6 +10,7 @@ namespace Branevik.PhotoManager.Tests
     public class ShellItemTests : IDisposable
     {
         private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "pm-shell-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_TopFolder = Path.GetPathRoot(Path.GetTempPath()) + Path.GetTempPath().Split('/')[1];
 
         public ShellItemTests()
         {
@@ -34,9 +35,9 @@ namespace Branevik.PhotoManager.Tests
                 Assert.Equal("/", root.Path);
                 Assert.True(root.IsFolder);
 
-                ShellItem tmp = root.GetSubFolders().Find(item => item.Path == "/tmp");
+                ShellItem tmp = root.GetSubFolders().Find(item => item.Path == m_TopFolder);
                 // A child of the root is named by its path, as a drive shows its letter.
-                Assert.Equal("/tmp", tmp.DisplayName);
+                Assert.Equal(m_TopFolder, tmp.DisplayName);
                 Assert.True(tmp.HasSubFolder);
             }
         }
@@ -77,16 +78,17 @@ namespace Branevik.PhotoManager.Tests
                 TreeView tree = TestHost.Field<ExplorerTreeViewWnd>(form, "_BrowseControl");
                 TreeNode root = tree.Nodes[0];
                 Assert.Equal("/", root.Text);
-                TreeNode tmp = root.Nodes.Find("/tmp", false)[0];
-                Assert.Equal("/tmp", tmp.Text);
+                TreeNode tmp = root.Nodes.Find(m_TopFolder, false)[0];
+                Assert.Equal(m_TopFolder, tmp.Text);
                 Assert.Equal("PH", tmp.Nodes[0].Text);
 
                 tmp.Expand();
 
                 Assert.DoesNotContain(tmp.Nodes.Find("PH", false), node => true);
-                TreeNode folder = tmp.Nodes.Find(Path.GetFileName(m_Folder), false)[0];
+                string name = m_Folder.Split('/')[2];
+                TreeNode folder = tmp.Nodes.Find(name, false)[0];
                 Assert.Equal("PH", folder.Nodes[0].Text);
-                Assert.Equal(m_Folder, ((ShellItem)folder.Tag).Path);
+                Assert.Equal(m_TopFolder + "/" + name, ((ShellItem)folder.Tag).Path);
             }
         }
     }
