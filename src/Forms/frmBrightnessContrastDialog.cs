@@ -27,13 +27,11 @@ namespace Branevik.PhotoManager.Forms
         public int Brightness
         {
             get { return trkBrightness.Value; }
-            set { trkBrightness.Value = value; }
         }
 
         public int Contrast
         {
             get { return trkContrast.Value; }
-            set { trkContrast.Value = value; }
         }
 
         private void trackBar_ValueChanged(object sender, EventArgs e)

@@ -53,7 +53,7 @@ namespace Branevik.PhotoManager.Tests
                 Color before = ((Bitmap)WorkingImage(editor)).GetPixel(5, 5);
                 TestHost.AnswerDialog<frmBrightnessContrastDialog>(dialog =>
                 {
-                    dialog.Brightness = 50;
+                    TestHost.Field<TrackBar>(dialog, "trkBrightness").Value = 50;
                     dialog.DialogResult = DialogResult.OK;
                 });
                 Click(editor, "btnBrightnessContrast_Click");

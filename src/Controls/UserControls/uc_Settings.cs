@@ -144,14 +144,13 @@ namespace Branevik.PhotoManager.Controls.UserControls
             }
         }
 
-        private Label AddLabel(string text)
+        private void AddLabel(string text)
         {
             Label label = new Label();
             label.AutoSize = true;
             label.Margin = new Padding(3, 8, 3, 0);
             label.Text = text;
             flowLayoutPanel.Controls.Add(label);
-            return label;
         }
 
         private T AddControl<T>(T control, string name, string text) where T : Control
