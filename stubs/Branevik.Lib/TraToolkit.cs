@@ -1,6 +1,10 @@
 // Stand-in for the maker's library: the connection to the host program and its open report.
 // The host can't be had, so the open report is a UTF-8 text file of key=value lines, named by
-// the environment variable TRA_REPORT. A key that is not in the file reads as "".
+// the environment variable TRA_REPORT. A key that is not in the file reads as "". The file is read
+// again for every request and before every write, so a change made to it while the program runs
+// is seen, and a write changes only its own line. As the host keeps a photo once it is set into a
+// frame, SetImage copies the file into the folder "<report name>_photos" beside the report file
+// and the Image.<frame> line names that copy.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,8 +18,6 @@ namespace Branevik.Lib.Tra.TraOleNet
         public const string ReportVariable = "TRA_REPORT";
 
         private readonly string m_ReportPath;
-        private readonly List<string> m_Keys = new List<string>();
-        private readonly Dictionary<string, string> m_Values = new Dictionary<string, string>();
         private Mutex m_Mutex = new Mutex();
 
         /// <summary>
@@ -29,20 +31,13 @@ namespace Branevik.Lib.Tra.TraOleNet
             {
                 throw new InvalidOperationException("The report host is not running.");
             }
-            foreach (string line in File.ReadAllLines(m_ReportPath, Encoding.UTF8))
-            {
-                int split = line.IndexOf('=');
-                if (split > 0)
-                {
-                    Set(line.Substring(0, split), line.Substring(split + 1));
-                }
-            }
         }
 
         public string DdeRequest(string item)
         {
-            string value;
-            return m_Values.TryGetValue(item, out value) ? value : "";
+            string[] lines = File.ReadAllLines(m_ReportPath, Encoding.UTF8);
+            int index = Find(lines, item);
+            return index < 0 ? "" : lines[index].Substring(item.Length + 1);
         }
 
         public string GetMajorForm()
@@ -57,8 +52,19 @@ namespace Branevik.Lib.Tra.TraOleNet
 
         public void SetImage(string frameId, string path)
         {
+            if (File.Exists(path))
+            {
+                string folder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_ReportPath)),
+                    Path.GetFileNameWithoutExtension(m_ReportPath) + "_photos");
+                string copy = Path.Combine(folder, frameId + Path.GetExtension(path));
+                if (Path.GetFullPath(path) != copy)
+                {
+                    Directory.CreateDirectory(folder);
+                    File.Copy(path, copy, true);
+                }
+                path = copy;
+            }
             Set("Image." + frameId, path);
-            Save();
         }
 
         public string GetCellText(string form, string cellId)
@@ -69,7 +75,6 @@ namespace Branevik.Lib.Tra.TraOleNet
         public void SetCellText(string form, string cellId, string text)
         {
             Set("Cell." + form + "." + cellId, text);
-            Save();
         }
 
         public string GetCompGridData(TraComparableType type, int index, TraCompGridItem item)
@@ -96,23 +101,31 @@ namespace Branevik.Lib.Tra.TraOleNet
             }
         }
 
-        private void Set(string key, string value)
+        private static int Find(IList<string> lines, string key)
         {
-            if (!m_Values.ContainsKey(key))
+            for (int i = 0; i < lines.Count; i++)
             {
-                m_Keys.Add(key);
+                if (lines[i].StartsWith(key + "=", StringComparison.Ordinal))
+                {
+                    return i;
+                }
             }
-            m_Values[key] = value;
+            return -1;
         }
 
-        private void Save()
+        private void Set(string key, string value)
         {
-            StringBuilder text = new StringBuilder();
-            foreach (string key in m_Keys)
+            List<string> lines = new List<string>(File.ReadAllLines(m_ReportPath, Encoding.UTF8));
+            int index = Find(lines, key);
+            if (index < 0)
             {
-                text.Append(key).Append('=').Append(m_Values[key]).Append('\n');
+                lines.Add(key + "=" + value);
             }
-            File.WriteAllText(m_ReportPath, text.ToString(), new UTF8Encoding(false));
+            else
+            {
+                lines[index] = key + "=" + value;
+            }
+            File.WriteAllLines(m_ReportPath, lines, new UTF8Encoding(false));
         }
     }
 }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using Branevik.Lib.Tra.TraOleNet;
 using Branevik.PhotoManager.Classes;
+using Branevik.PhotoManager.Classes.Utilities;
 using Branevik.PhotoManager.Properties;
 using Xunit;
 
@@ -88,23 +90,32 @@ namespace Branevik.PhotoManager.Tests
         }
 
         [Fact]
-        public void UpdateReportDataRereadsImagesAndCaptions()
+        public void RefreshSeesTheReportChangedByHandAndTransferKeepsTheOtherLines()
         {
             using (TestHost host = new TestHost(SampleReport))
             {
-                host.Toolkit.SetImage("SubjectFront", "/photos/new.jpg");
-                host.Toolkit.SetCellText("1004", "SubjectStreetAddress", "14 Elm Street");
+                string photo = host.Image("other.jpg", 40, 30);
+                string[] report = (string[])SampleReport.Clone();
+                report[2] = "Cell.1004.SubjectStreetAddress=14 Elm Street";
+                report[7] = "Image.Comp2=" + photo;
+                File.WriteAllLines(host.ReportPath, report);
 
                 host.Manager.UpdateReportData(host.Toolkit);
 
-                CAppraisalPhotoFrame front = host.Addendum("subphoto").Frames[0];
-                Assert.Equal("/photos/new.jpg", front.CurrentFrameImagePath);
-                Assert.Equal("14 Elm Street", front.Cells[0].Text);
+                Assert.Equal(photo, host.Addendum("sp_46_13").Frames[1].CurrentFrameImagePath);
+                Assert.Equal("14 Elm Street", host.Addendum("subphoto").Frames[0].Cells[0].Text);
+
+                host.Addendum("sp_46_13").HasBeenEdited = true;
+                host.Manager.TransferToAppraisal(host.Toolkit, false);
+
+                Dictionary<string, string> written = host.Report();
+                Assert.Equal("14 Elm Street", written["Cell.1004.SubjectStreetAddress"]);
+                Assert.Equal(File.ReadAllBytes(photo), File.ReadAllBytes(written["Image.Comp2"]));
             }
         }
 
         [Fact]
-        public void TransferWritesOnlyEditedAddenda()
+        public void TransferWritesOnlyEditedAddendaAndTheReportKeepsItsCopyOverARestart()
         {
             using (TestHost host = new TestHost(SampleReport))
             {
@@ -113,12 +124,22 @@ namespace Branevik.PhotoManager.Tests
                 host.Addendum("sp_46_13").Frames[0].CurrentFrameImagePath = photo;
                 host.Addendum("sp_46_13").HasBeenEdited = true;
 
-                host.Manager.TransferToAppraisal(host.Toolkit, false);
+                host.Manager.TransferToAppraisal(host.Toolkit, true);
 
                 Dictionary<string, string> report = host.Report();
-                Assert.Equal(photo, report["Image.Comp1"]);
                 Assert.False(report.ContainsKey("Image.SubjectRear"));
                 Assert.Equal("/photos/front.jpg", report["Image.SubjectFront"]);
+
+                // The next start empties the program's temporary folders, then reads the report.
+                AppraiseItManager restarted = new AppraiseItManager();
+                ImageManipulation.Initialize(ref restarted);
+                ImageManipulation.DeleteFolder(restarted.TempImageFolder);
+                using (TraToolkit toolkit = new TraToolkit())
+                    restarted.InitAppraiseItManager(toolkit);
+
+                string kept = restarted.AvailablePhotographAddenda.Find(a => a.Formname == "sp_46_13").Frames[0].CurrentFrameImagePath;
+                Assert.Equal(report["Image.Comp1"], kept);
+                Assert.True(File.Exists(kept));
             }
         }
 
@@ -136,7 +157,7 @@ namespace Branevik.PhotoManager.Tests
 
                 string sent = host.Report()["Image.Comp1"];
                 Assert.NotEqual(photo, sent);
-                Assert.Equal(sent, frame.CurrentFrameImagePath);
+                Assert.Equal(File.ReadAllBytes(frame.CurrentFrameImagePath), File.ReadAllBytes(sent));
                 using (Image image = Image.FromFile(sent))
                 {
                     Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
