@@ -788,10 +788,8 @@ namespace Branevik.PhotoManager
 		{
 			try
 			{
-				// A reload happens only when the folder holds more files than the new per-page
-				// maximum. For example, with 120 files and a limit of 100 it reloads; with 80
-				// files it does not.
-				if (Settings.Default.ThumbnailViewMaxCount < windowsThumbnailPanel1.FilesCount) 
+				// Any shown folder reloads, so its pages are cut again with the new per-page maximum.
+				if (windowsThumbnailPanel1.FilesCount > 0) 
 				{
 					this.RefreshThumbnails();
 				}

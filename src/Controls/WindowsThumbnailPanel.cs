@@ -35,7 +35,7 @@ namespace Branevik.PhotoManager.Controls
 
         #region Private Members
         private string m_FolderPath;
-        private List<string> m_ListImageFiles;
+        private List<string> m_ListImageFiles = new List<string>();
         private int m_nLastSelectedThumbnailPosition = 0;
         #endregion
 
@@ -319,7 +319,7 @@ namespace Branevik.PhotoManager.Controls
             for (int i = 0; i < flowLayoutPanelMain.Controls.Count; i++)
             {
                 WindowsThumbnail thumbnail = (WindowsThumbnail) flowLayoutPanelMain.Controls[i];
-                if (thumbnail.IsThumbnailSelected)
+                if (thumbnail.IsThumbnailSelected && thumbnail.Visible)
                 {
                     listSelectedImages.Add(thumbnail.ImageLocation);
                 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Branevik.PhotoManager.Controls;
 using Branevik.PhotoManager.Controls.UserControls;
+using Branevik.PhotoManager.Forms;
 using Branevik.PhotoManager.Properties;
 using Xunit;
 
@@ -59,7 +60,7 @@ namespace Branevik.PhotoManager.Tests
         }
 
         [Fact]
-        public void FoldersWithMoreFilesThanAPageArePaged()
+        public void FoldersWithMoreFilesThanAPageArePagedByTheCurrentCount()
         {
             using (TestHost host = new TestHost("ListPhotoAddenda="))
             {
@@ -81,6 +82,45 @@ namespace Branevik.PhotoManager.Tests
                     Assert.Equal(2, turner.CurrentPage);
                     TestHost.Call(turner, "btnPrevious_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "a.jpg", "b.jpg" }, ThumbnailNames(form));
+
+                    // Raising the count in the Settings view shows the folder on one page.
+                    uc_Settings settings = TestHost.Field<uc_Settings>(form, "_SettingsControl");
+                    TestHost.Field<NumericUpDown>(settings, "numThumbnailCount").Value = 5;
+                    panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+                    Assert.Equal(new[] { "a.jpg", "b.jpg", "c.jpg" }, ThumbnailNames(form));
+                    Assert.False(TestHost.Field<WindowsThumbnailPanelPageTurner>(panel, "windowsThumbnailPanelPageTurner1").Visible);
+                }
+            }
+        }
+
+        [Fact]
+        public void DeleteTakesOnlyTheSelectedPhotosThatAreShown()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            {
+                string a = host.Image("photos/a.jpg", 10, 10);
+                string b = host.Image("photos/b.jpg", 10, 10);
+                using (frmMain form = host.MainForm())
+                {
+                    form.Show();
+                    TestHost.Call(form, "ChangeDirectory", Path.GetDirectoryName(a), "/");
+                    WindowsThumbnailPanel panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
+                    WindowsThumbnail first = (WindowsThumbnail)TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls[0];
+                    first.SelectThumbnail();
+                    TestHost.AnswerDialog<frmDeleteFileDialog>(dialog => dialog.DialogResult = DialogResult.Yes);
+                    TestHost.Call(first, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
+                    Assert.False(File.Exists(a));
+
+                    // The deleted photo's thumbnail is hidden but still selected.
+                    bool asked = false;
+                    using (TestHost.AnswerDialog<frmDeleteFileDialog>(dialog => { asked = true; dialog.DialogResult = DialogResult.No; }))
+                        TestHost.Call(form, "ProcessCmdKey", new Message(), Keys.Delete);
+                    Assert.False(asked);
+
+                    TestHost.Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.A);
+                    TestHost.AnswerDialog<frmDeleteFileDialog>(dialog => dialog.DialogResult = DialogResult.Yes);
+                    TestHost.Call(form, "ProcessCmdKey", new Message(), Keys.Delete);
+                    Assert.False(File.Exists(b));
                 }
             }
         }

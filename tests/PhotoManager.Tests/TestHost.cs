@@ -90,9 +90,10 @@ namespace Branevik.PhotoManager.Tests
         }
 
         /// <summary>
-        /// Answers the next modal dialog of type T from inside its message loop.
+        /// Answers the next modal dialog of type T from inside its message loop. Disposing the
+        /// returned timer stops waiting for it.
         /// </summary>
-        public static void AnswerDialog<T>(Action<T> answer) where T : Form
+        public static Timer AnswerDialog<T>(Action<T> answer) where T : Form
         {
             Timer timer = new Timer();
             timer.Interval = 50;
@@ -109,6 +110,7 @@ namespace Branevik.PhotoManager.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         public static object Call(object target, string method, params object[] args)
