@@ -20,16 +20,24 @@ namespace Branevik.PhotoManager {
 
                 AppraiseItManager appManager = new AppraiseItManager();
 
-                ImageManipulation.Initialize(ref appManager);
+                Console.WriteLine("Create Mutex");
+                bool createdNew;
+                // initiallyOwned is true, but this process owns the mutex only when createdNew is
+                // true.
+                Mutex m = new Mutex(true, @"896F0009-9856-46fb-AC7F-B6E8AF66F113", out createdNew);
+
+                // Only the first instance clears the optimized and temporary images, so a second
+                // launch leaves the running one's images alone.
+                if (createdNew)
+                    ImageManipulation.Initialize(ref appManager);
 
                 // Backup copies go to a different folder from TempImageFolder, so the wipe below
                 // leaves them alone.
                 IOUtility.TempFolderPath = appManager.TempBackupImageFolder;
 
                 // A locked file makes the delete throw IOException. That is ignored so startup
-                // continues with whatever is left of the folder. This runs before the
-                // single-instance check, so a second launch clears it too.
-                if (Directory.Exists(appManager.TempImageFolder)) {
+                // continues with whatever is left of the folder.
+                if (createdNew && Directory.Exists(appManager.TempImageFolder)) {
                     try {
                         ImageManipulation.DeleteFolder(appManager.TempImageFolder);
                     }
@@ -41,12 +49,6 @@ namespace Branevik.PhotoManager {
                 if (!Directory.Exists(appManager.TempImageFolder)) {
                     Directory.CreateDirectory(appManager.TempImageFolder);
                 }
-
-                Console.WriteLine("Create Mutex");
-                bool createdNew;
-                // initiallyOwned is true, but this process owns the mutex only when createdNew is
-                // true.
-                Mutex m = new Mutex(true, @"896F0009-9856-46fb-AC7F-B6E8AF66F113", out createdNew);
 
                 try {
                     // Only run once

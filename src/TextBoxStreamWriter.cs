@@ -13,23 +13,31 @@ public class TextBoxStreamWriter : TextWriter
 
     void m_Output_Disposed(object sender, EventArgs e)
     {
-        sender = null;
+        m_Output = null;
     }
 
     /// <summary>
-    /// Each string is added to the end of the text box as it is written.
+    /// Each string is added to the end of the text box as it is written. Once the box is
+    /// disposed, writes are dropped.
     /// </summary>
     public override void Write(string value)
     {
-        base.Write(value);
-        m_Output.AppendText(value);
+        if (m_Output != null)
+            m_Output.AppendText(value);
+    }
+
+    /// <summary>
+    /// The base class sends single characters and new lines here.
+    /// </summary>
+    public override void Write(char value)
+    {
+        Write(value.ToString());
     }
 
     public override void WriteLine(string value)
     {
-        m_Output.AppendText(value);
-        m_Output.AppendText(Environment.NewLine);
-        base.WriteLine(value);
+        Write(value);
+        Write(Environment.NewLine);
     }
 
     /// <summary>

@@ -224,7 +224,7 @@ namespace Branevik.PhotoManager
 					foreach (ShellItem t in drive)
 					{
 						TreeNode thisNode = new TreeNode();
-						thisNode.Name = t.Path;
+						thisNode.Name = t.DisplayName;
 						thisNode.Text = t.DisplayName;
 						thisNode.ImageIndex = t.IconIndex;
 						thisNode.SelectedImageIndex = t.IconIndex;
@@ -607,12 +607,14 @@ namespace Branevik.PhotoManager
 			try
 			{
 				// The shortcut is handled here but still passed on to the base class, so focused
-				// controls such as the combo box also receive Ctrl+A and Delete.
+				// controls such as the combo box also receive Ctrl+A and Delete. Delete typed into
+				// a text or combo box only edits its text.
+				Control target = Control.FromChildHandle(msg.HWnd);
 				if (keyData == (Keys.Control | Keys.A))
 				{
 					windowsThumbnailPanel1.SelectAllThumbnails();
 				}
-				else if (keyData == Keys.Delete) 
+				else if (keyData == Keys.Delete && !(target is TextBoxBase || target is ComboBox)) 
 				{
 					windowsThumbnailPanel1.DeleteSelectedThumbnails();
 				}
@@ -641,8 +643,14 @@ namespace Branevik.PhotoManager
 					// Writing cbRecentHistory.Text in ChangeDirectory can raise
 					// SelectedIndexChanged. The flag makes that handler skip its own reload.
 					m_SuspendComboBox = true;
-					ChangeDirectory( item.Path, e.Node.FullPath);
-					m_SuspendComboBox = false;
+					try
+					{
+						ChangeDirectory( item.Path, e.Node.FullPath);
+					}
+					finally
+					{
+						m_SuspendComboBox = false;
+					}
 				}
 			}
 			catch (Exception exp) 
@@ -704,9 +712,9 @@ namespace Branevik.PhotoManager
 		private void SetNewSelectedTreeNode(string inFullNodePath) 
 		{
 			// The path is split on '\\' and index 0 is skipped, because it names the root node
-			// already held in Nodes[0]. Find matches on node Name, which LoadRootNodes sets to the
-			// drive path. A segment that is not found is skipped, and selection stops at the
-			// deepest node that matched.
+			// already held in Nodes[0]. Find matches on node Name, which LoadRootNodes and the
+			// tree set to the display text that the saved path is made of. A segment that is not
+			// found is skipped, and selection stops at the deepest node that matched.
 			string[] nodeNames = inFullNodePath.Split('\\');
 			TreeNode currentNode = _BrowseControl.Nodes[0];
 			for (int i = 1; i < nodeNames.Length; i++) 

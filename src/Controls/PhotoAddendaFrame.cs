@@ -318,11 +318,11 @@ namespace Branevik.PhotoManager.Controls
             set
             {
                 // A null value throws on the Length check below after the label text has already
-                // been set; an empty string hides the label, and nothing here shows it again.
+                // been set; an empty string hides the label, and text shows it again.
                 lblLine1.Text = value;
 
                 // if the string is empty hide the label
-                if ( value.Length == 0) lblLine1.Visible = false;
+                lblLine1.Visible = value.Length > 0;
 
                 // keep the interface up to date
                 if ( OnPhotoAddendaFrameChanged != null ) OnPhotoAddendaFrameChanged(this, new PhotoFrameEventArgs(ImageLocation, Line1 , Line2));
@@ -337,12 +337,12 @@ namespace Branevik.PhotoManager.Controls
             get             {return lblLine2.Text;}
             set
             {
-                // Same rule as Line1: null throws after the text is set, and an empty string hides
-                // the label.
+                // Same rule as Line1: null throws after the text is set, an empty string hides the
+                // label and text shows it.
                 lblLine2.Text = value;
 
                 // if the string is empty hide the label
-                if ( value.Length == 0) lblLine2.Visible = false;
+                lblLine2.Visible = value.Length > 0;
 
                 // keep the interface up to date
                 if ( OnPhotoAddendaFrameChanged != null ) OnPhotoAddendaFrameChanged(this, new PhotoFrameEventArgs(ImageLocation, Line1 , Line2));
@@ -359,13 +359,12 @@ namespace Branevik.PhotoManager.Controls
         }
 
         /// <summary>
-        ///Gets whether or not the line2 textbox can be edited; setting it always disables it.
+        ///Gets or sets whether or not the line2 textbox can be edited.
         /// </summary>
         public bool AllowCustomFrameDescription
         {
             get             {return lblLine2.Enabled;}
-            // The assigned value is ignored and the label is always disabled.
-            set             {lblLine2.Enabled = false;}
+            set             {lblLine2.Enabled = value;}
         }
 
         /// <summary>

@@ -438,7 +438,10 @@ namespace Branevik.PhotoManager.Controls
 
                 // Raised only after the writer is closed, so anyone who rereads the file sees the
                 // new line.
-                OnPhotographDescriptionAdded.Invoke(this);
+                if (OnPhotographDescriptionAdded != null)
+                {
+                    OnPhotographDescriptionAdded(this);
+                }
             }
             catch (Exception exception)
             {
@@ -459,7 +462,7 @@ namespace Branevik.PhotoManager.Controls
                         // The name comes from a unique-path helper in the private folder, so a
                         // paste never replaces an existing file.
                         string filePath = IOUtility.CreateUniqueFilePath(filePathRoot, ".jpg");
-                        img.Save(filePath);
+                        img.Save(filePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                         // The slot stores only the saved file's path. The clipboard image can be
                         // disposed once it has been written to disk.

@@ -86,9 +86,10 @@ namespace Branevik.PhotoManager.Controls
 
 			try
 			{
-				// Clear the appraisal frames panel.
-				foreach (Control ctl in flowLayoutPanelPhotoFrames.Controls)
-					ctl.Dispose();
+				// Clear the appraisal frames panel, from the end, because disposing a frame removes
+				// it from the collection.
+				for (int i = flowLayoutPanelPhotoFrames.Controls.Count - 1; i >= 0; i--)
+					flowLayoutPanelPhotoFrames.Controls[i].Dispose();
 
 				// The old frames were disposed above; clearing the collection leaves the panel
 				// empty before the new frames go in.

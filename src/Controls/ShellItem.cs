@@ -9,8 +9,7 @@ namespace Branevik.PhotoManager.Controls
 	internal class ShellItem : IDisposable
     {
         /// <summary>
-        /// Matched with string.Contains on the whole list, so any display name that is a substring
-        /// of it is also dropped, including an empty name or "Network" inside "Network Places".
+        /// Each name of the list is matched whole; the closing ';' also drops an empty name.
         /// </summary>
         private const string m_strDisallowedList = "Recycle Bin;Network;Homegroup;Control Panel;Network Places;";
 
@@ -144,12 +143,16 @@ namespace Branevik.PhotoManager.Controls
 				GC.SuppressFinalize(this);
 			}
 
-            if (m_shShellFolder != null)
+            // The desktop item shares the process-wide root folder, which stays for the items built
+            // under it. Both fields are cleared, so a second Dispose releases nothing again.
+            if (m_shShellFolder != null && m_shShellFolder != m_shRootShell)
                 Marshal.ReleaseComObject(m_shShellFolder);               
+            m_shShellFolder = null;
 
             if (!m_pIDL.Equals(System.IntPtr.Zero))
             {				
                 Marshal.FreeCoTaskMem(m_pIDL);
+                m_pIDL = IntPtr.Zero;
 			}
 		}
         #region IDisposable Members
@@ -182,6 +185,9 @@ namespace Branevik.PhotoManager.Controls
 			uint iRet = ShellFolder.EnumObjects(IntPtr.Zero, ShellAPI.SHCONTF.SHCONTF_FOLDERS, out enumIDL);
 			if (iRet != 0)
 				Marshal.ThrowExceptionForHR((int) iRet);
+			// A success code such as S_FALSE may come with no enumerator: there is nothing to list.
+			if (enumIDL == null)
+				return subItems;
 
 			IntPtr ptrChildPIDL = IntPtr.Zero;
 			int iFetched = 0;
@@ -194,8 +200,10 @@ namespace Branevik.PhotoManager.Controls
 				{
 					ShellItem subItem = new ShellItem(m_shRootShell, ptrChildPIDL, this);
 
-                    if (!m_strDisallowedList.Contains(subItem.DisplayName))
+                    if (Array.IndexOf(m_strDisallowedList.Split(';'), subItem.DisplayName) < 0)
                         subItems.Add(subItem);
+                    else
+                        subItem.Dispose();
                 }
                 catch (Exception)
                 {

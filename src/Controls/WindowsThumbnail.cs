@@ -359,20 +359,20 @@ namespace Branevik.PhotoManager.Controls
             if (nBytes > 1073741824)
             {
                 // Gigabyes
-                fSize = nBytes/1073741824;
-                strFileSize = string.Format("{0} GB", fSize);
+                fSize = nBytes/1073741824f;
+                strFileSize = string.Format("{0:0.##} GB", fSize);
             }
             else if (nBytes > 1048576)
             {
                 // Megabytes
-                fSize = nBytes/1048576;
-                strFileSize = string.Format("{0} MB", fSize);
+                fSize = nBytes/1048576f;
+                strFileSize = string.Format("{0:0.##} MB", fSize);
             }
             else if (nBytes > 1024)
             {
                 // Kilobytes
-                fSize = nBytes/1024;
-                strFileSize = string.Format("{0} KB", fSize);
+                fSize = nBytes/1024f;
+                strFileSize = string.Format("{0:0.##} KB", fSize);
             }
             else
             {

@@ -87,9 +87,10 @@ namespace Branevik.PhotoManager.Controls
                 if (flowLayoutPanelMain != null)
                 {
                     flowLayoutPanelMain.SuspendLayout();
-                    foreach (Control ctrl in flowLayoutPanelMain.Controls)
+                    // From the end, because disposing a child removes it from the collection.
+                    for (int i = flowLayoutPanelMain.Controls.Count - 1; i >= 0; i--)
                     {
-                        ctrl.Dispose();
+                        flowLayoutPanelMain.Controls[i].Dispose();
                     }
                     flowLayoutPanelMain.ResumeLayout();
                 }
@@ -251,6 +252,8 @@ namespace Branevik.PhotoManager.Controls
             try
             {
                 m_ListImageFiles = files;
+                // A new list starts at its first page, whatever page was shown before.
+                windowsThumbnailPanelPageTurner1.CurrentPage = 1;
                 // Loading runs before the null check below, so a null list fails inside
                 // ExecuteImageLoading on its Count access before the empty-list message is
                 // reached.
@@ -273,8 +276,7 @@ namespace Branevik.PhotoManager.Controls
                     if (m_ListImageFiles.Count > Properties.Settings.Default.ThumbnailViewMaxCount)
                     {
                         // Same rounding as in LoadDirectory, e.g. 21 files at 10 per page gives 3
-                        // pages; the page turner is set after loading here, so the first page uses
-                        // whatever CurrentPage was before.
+                        // pages; the page turner is set after loading the first page here.
                         windowsThumbnailPanelPageTurner1.TotalPages =
                                         (int)
                                         Math.Ceiling(m_ListImageFiles.Count/
@@ -284,8 +286,7 @@ namespace Branevik.PhotoManager.Controls
                     }
                     else
                     {
-                        // Unlike LoadDirectory, CurrentPage is not reset here when everything fits
-                        // on one page.
+                        // CurrentPage was already reset before loading.
                         windowsThumbnailPanelPageTurner1.Visible = false;
                     }
                 }
@@ -478,10 +479,11 @@ namespace Branevik.PhotoManager.Controls
             try
             {
                 // Each child is disposed before Clear, because Clear only detaches controls and
-                // would leave their handles and images alive.
-                foreach (Control ctrl in flowLayoutPanelMain.Controls)
+                // would leave their handles and images alive. Disposing a child removes it from
+                // the collection, so the loop runs from the end.
+                for (int i = flowLayoutPanelMain.Controls.Count - 1; i >= 0; i--)
                 {
-                    ctrl.Dispose();
+                    flowLayoutPanelMain.Controls[i].Dispose();
                 }
                 flowLayoutPanelMain.Controls.Clear();
             }

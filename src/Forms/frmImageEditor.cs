@@ -591,13 +591,14 @@ namespace Branevik.PhotoManager.Forms
 							}
 
 							// The box is not allowed below MIN_CROP_BOX_SIZE. Positions and the
-							// stored mouse point are changed only on the side that was moving.
+							// stored mouse point are changed only on the side that was moving; a
+							// moving left or top edge stops where the opposite edge stays put.
 							if (newPanelWidth < MIN_CROP_BOX_SIZE)
 							{
 								newPanelWidth = MIN_CROP_BOX_SIZE;
 								var widthDifference = (newPanelWidth - oldPanelWidth);
 								if (newPanelLeft != oldPanelLeft)
-									newPanelLeft = oldPanelLeft + widthDifference;
+									newPanelLeft = oldPanelLeft - widthDifference;
 								if (newMouseX2 != lastMouseX)
 									newMouseX2 = lastMouseX + widthDifference;
 							}
@@ -607,7 +608,7 @@ namespace Branevik.PhotoManager.Forms
 								newPanelHeight = MIN_CROP_BOX_SIZE;
 								var heightDifference = (newPanelHeight - oldPanelHeight);
 								if (newPanelTop != oldPanelTop)
-									newPanelTop = oldPanelTop + heightDifference;
+									newPanelTop = oldPanelTop - heightDifference;
 								if (newMouseY2 != lastMouseY)
 									newMouseY2 = lastMouseY + heightDifference;
 							}
@@ -716,9 +717,9 @@ namespace Branevik.PhotoManager.Forms
 						var oldWidth0 = (double)(this.cropBoxPanel.Width);
 						var oldHeight0 = (double)(this.cropBoxPanel.Height);
 						var newX0 = oldX0 * widthRatio;
-						var newY0 = oldY0 * widthRatio;
+						var newY0 = oldY0 * heightRatio;
 						var newWidth0 = oldWidth0 * widthRatio;
-						var newHeight0 = oldHeight0 * widthRatio;
+						var newHeight0 = oldHeight0 * heightRatio;
 						int x = (int)System.Math.Round(newX0), y = (int)System.Math.Round(newY0);
 						int width = (int)System.Math.Round(newWidth0), height = (int)System.Math.Round(newHeight0);
 						this.cropBoxPanel.Location = new System.Drawing.Point(x, y);
@@ -794,9 +795,11 @@ namespace Branevik.PhotoManager.Forms
 
 					if (dr == System.Windows.Forms.DialogResult.Yes)
 					{
-						// If saving throws, the handler reports it and the form still closes with
-						// No.
+						// If saving throws, the handler reports it and the editor stays open with
+						// the edits still there.
+						e.Cancel = true;
 						SaveImage();
+						e.Cancel = false;
 						this.DialogResult = System.Windows.Forms.DialogResult.Yes;
 					}
 					else if (dr == System.Windows.Forms.DialogResult.Cancel)

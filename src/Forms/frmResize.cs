@@ -27,8 +27,7 @@ namespace Branevik.PhotoManager.Forms
                 {
                     widthPx = this.widthPixelsUpDown.Value;
                 }
-                // The cast truncates rather than rounds, so a pixel value the linked box set from
-                // a fraction loses that fraction here.
+                // The pixel boxes hold whole numbers, so the cast truncates only a percentage size.
                 int value = (int)widthPx;
                 return value;
             }
@@ -81,13 +80,14 @@ namespace Branevik.PhotoManager.Forms
         {
             try
             {
-                if (this.MaintainAspectRatio)
+                // The height is left alone when it already gives this width, as it does when this
+                // width was just set from it, so a typed value stays as typed.
+                if (this.MaintainAspectRatio && Math.Round(this.heightPixelsUpDown.Value * this.AspectRatio) != this.widthPixelsUpDown.Value)
                 {
-                    // Setting the other box raises its ValueChanged, which sets this box back
-                    // again. The loop stops only once the value assigned equals the current one. A
-                    // value above Maximum throws ArgumentOutOfRangeException, and the catch
-                    // reports it.
-                    this.heightPixelsUpDown.Value = this.widthPixelsUpDown.Value / this.AspectRatio;
+                    // Setting the other box raises its ValueChanged, which then leaves this box as
+                    // it is. The height is rounded to a whole pixel. A value above Maximum throws
+                    // ArgumentOutOfRangeException, and the catch reports it.
+                    this.heightPixelsUpDown.Value = Math.Round(this.widthPixelsUpDown.Value / this.AspectRatio);
                 }
             }
             catch (Exception ex)
@@ -100,11 +100,12 @@ namespace Branevik.PhotoManager.Forms
         {
             try
             {
-                if (this.MaintainAspectRatio)
+                if (this.MaintainAspectRatio && Math.Round(this.widthPixelsUpDown.Value / this.AspectRatio) != this.heightPixelsUpDown.Value)
                 {
-                    // Width = height × ratio. For an 800×600 original, a height of 300 gives 400.
-                    // A tall image can push the width above Maximum, which throws and is reported.
-                    this.widthPixelsUpDown.Value = this.heightPixelsUpDown.Value * this.AspectRatio;
+                    // Width = height × ratio, rounded. For an 800×600 original, a height of 300
+                    // gives 400. A tall image can push the width above Maximum, which throws and is
+                    // reported.
+                    this.widthPixelsUpDown.Value = Math.Round(this.heightPixelsUpDown.Value * this.AspectRatio);
                 }
             }
             catch (Exception ex)

@@ -27,6 +27,9 @@ namespace Branevik.PhotoManager.ImageEditor
 
         Rectangle m_cropRect;
 
+        // The brightness or contrast change last previewed, which OK makes again on the base.
+        Func<Bitmap, bool> m_LastAdjustment;
+
         readonly Color _CROP_HANDLE_COLOR = Color.Gray;
         readonly Color _CROP_BORDER_COLOR = Color.Lime;
 
@@ -68,10 +71,11 @@ namespace Branevik.PhotoManager.ImageEditor
         void btnTurnRight_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            // RotateFlip changes the displayed bitmap in place. The Image reference does not
-            // change, so an explicit Invalidate is needed to repaint.
-            m_PictureBox.Image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            m_PictureBox.Invalidate();
+            // The base image is turned, on a copy so that imgBackup stays as loaded, and the
+            // display is drawn again from it at the current zoom.
+            imgOriginal = (Image)imgOriginal.Clone();
+            imgOriginal.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            UpdateZoomState(m_CurrentZoomLevel);
             this.HaveChangesBeenSaved = false;
             this.Cursor = Cursors.Default;
         }
@@ -79,8 +83,9 @@ namespace Branevik.PhotoManager.ImageEditor
         void btnTurnLeft_Click(object sender, EventArgs e)
         {
             this.Cursor = Cursors.WaitCursor;
-            m_PictureBox.Image.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            m_PictureBox.Invalidate();
+            imgOriginal = (Image)imgOriginal.Clone();
+            imgOriginal.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            UpdateZoomState(m_CurrentZoomLevel);
             this.HaveChangesBeenSaved = false;
             this.Cursor = Cursors.Default;
         }
@@ -88,12 +93,18 @@ namespace Branevik.PhotoManager.ImageEditor
         void btnBrightnessContrast_Click(object sender, EventArgs e)
         {
             frmBrightnessContrastDialog form = new frmBrightnessContrastDialog(this);
+            m_LastAdjustment = null;
 
             if (form.ShowDialog() == DialogResult.OK)
             {
-                // On OK, the adjusted display image becomes the base that later zooms are drawn
-                // from. On cancel, the base is drawn again at the current zoom.
-                this.imgOriginal = m_PictureBox.Image;
+                // On OK, the change last previewed on the display is made again on a copy of the
+                // full-size base, which later zooms and Save are drawn from. On cancel, the base
+                // is drawn again at the current zoom.
+                Bitmap adjusted = new Bitmap(imgOriginal);
+                if (m_LastAdjustment != null)
+                    m_LastAdjustment(adjusted);
+                this.imgOriginal = adjusted;
+                UpdateZoomState(m_CurrentZoomLevel);
                 this.HaveChangesBeenSaved = false;
             }
             else
@@ -115,18 +126,18 @@ namespace Branevik.PhotoManager.ImageEditor
             ToggleCropButtons();
             CreateCropBox();
             m_IsCropping = true;
-            Invalidate();
+            m_PictureBox.Invalidate();
         }
 
         void btnResize_Click(object sender, EventArgs e)
         {
-            frmResize resize = new frmResize(m_PictureBox.Image);
+            frmResize resize = new frmResize(imgOriginal);
 
             if (resize.ShowDialog() == DialogResult.OK)
             {
                 this.HaveChangesBeenSaved = false;
                 imgOriginal = resize.Image;
-                m_PictureBox.Image = imgOriginal;
+                UpdateZoomState(m_CurrentZoomLevel);
             }
         }
 
@@ -135,9 +146,19 @@ namespace Branevik.PhotoManager.ImageEditor
             ToggleCropButtons();
             m_IsCropping = false;
             // The crop area is in the coordinates of the image currently displayed, at its current
-            // zoom.
-            Rectangle r = new Rectangle(m_cropRect.X, m_cropRect.Y, m_cropRect.Width, m_cropRect.Height);
-            m_PictureBox.Image = CropImage(m_PictureBox.Image, r);
+            // zoom. It is turned right side out, kept inside the displayed image and scaled to the
+            // base image, which is cropped; the display is then drawn again from the base. An area
+            // wholly outside the image leaves the image as it was, once CropImage has said why.
+            Rectangle r = Rectangle.Intersect(
+                Rectangle.FromLTRB(Math.Min(m_cropRect.Left, m_cropRect.Right), Math.Min(m_cropRect.Top, m_cropRect.Bottom),
+                                   Math.Max(m_cropRect.Left, m_cropRect.Right), Math.Max(m_cropRect.Top, m_cropRect.Bottom)),
+                new Rectangle(Point.Empty, m_PictureBox.Image.Size));
+            double scale = (double)imgOriginal.Width / m_PictureBox.Image.Width;
+            r = new Rectangle((int)(r.X * scale), (int)(r.Y * scale), (int)(r.Width * scale), (int)(r.Height * scale));
+            Image croppedImage = CropImage(imgOriginal, r);
+            if (croppedImage != null)
+                imgOriginal = croppedImage;
+            UpdateZoomState(m_CurrentZoomLevel);
             m_PictureBox.Controls.Clear();
             this.Cursor = Cursors.Default;
             m_PictureBox.Invalidate();
@@ -150,7 +171,7 @@ namespace Branevik.PhotoManager.ImageEditor
             m_PictureBox.Controls.Clear();
             ToggleCropButtons();
             this.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Invalidate();
+            m_PictureBox.Invalidate();
         }
 
         void btnReset_Click(object sender, EventArgs e)
@@ -160,8 +181,8 @@ namespace Branevik.PhotoManager.ImageEditor
             imgCurrent = imgBackup;
             UnCheckAllZoomLevels();
             btnStretchToFit.Checked = true;
-            // Fitting replaces the displayed image with a new zoomed bitmap, so a later in-place
-            // rotation does not alter imgBackup.
+            // Fitting replaces the displayed image with a new zoomed bitmap, and later edits
+            // work on copies of the base, so imgBackup stays as loaded.
             StretchImageToFitScreen();
             this.HaveChangesBeenSaved = true;
         }
@@ -174,15 +195,15 @@ namespace Branevik.PhotoManager.ImageEditor
                 //Backup Old File
                 IOUtility.MoveToRecycleBin(saveFilePath);
 
-                //Save New File
-                Image savedImage = ZoomImage(m_PictureBox.Image, 100);
+                //Save New File, from the full-size base with every edit in it
+                Image savedImage = ZoomImage(imgOriginal, 100);
                 savedImage.Save(saveFilePath, ImageFormat.Jpeg);
                 HaveChangesBeenSaved = true;
             }
             catch (Exception ex)
             {
                 isSuccessful = false;
-                Console.WriteLine("Error" + ex.Message);
+                MessageBox.Show(ex.Message, "Save()");
             }
             return isSuccessful;
         }
@@ -233,6 +254,7 @@ namespace Branevik.PhotoManager.ImageEditor
                 if (Brightness(img, level))
                 {
                     m_PictureBox.Image = img;
+                    m_LastAdjustment = b => Brightness(b, level);
                 }
             }
             catch (Exception ex)
@@ -250,6 +272,7 @@ namespace Branevik.PhotoManager.ImageEditor
                 if (Contrast(img, level))
                 {
                     m_PictureBox.Image = img;
+                    m_LastAdjustment = b => Contrast(b, level);
                 }
             }
             catch (Exception ex)
@@ -439,9 +462,11 @@ namespace Branevik.PhotoManager.ImageEditor
             {
                 // An area not inside the bitmap makes Clone throw. The message is shown and null
                 // is returned.
-                Bitmap myBitmap = new Bitmap(img);
-                Bitmap myCroppedImage = myBitmap.Clone(cropArea, myBitmap.PixelFormat);
-                return myCroppedImage;
+                using (Bitmap myBitmap = new Bitmap(img))
+                {
+                    Bitmap myCroppedImage = myBitmap.Clone(cropArea, myBitmap.PixelFormat);
+                    return myCroppedImage;
+                }
             }
             catch (Exception ex)
             {
@@ -716,11 +741,11 @@ namespace Branevik.PhotoManager.ImageEditor
                         topLeftPoint.X = location.X - m_cropRect.Width / 2;
                         topLeftPoint.Y = location.Y - m_cropRect.Height / 2;
 
-                        topRightPoint.X = location.X + m_cropRect.Width / 2;
+                        topRightPoint.X = topLeftPoint.X + m_cropRect.Width;
                         topRightPoint.Y = topLeftPoint.Y;
 
                         bottomLeftPoint.X = topLeftPoint.X;
-                        bottomLeftPoint.Y = location.Y + m_cropRect.Height / 2;
+                        bottomLeftPoint.Y = topLeftPoint.Y + m_cropRect.Height;
 
                         bottomRightPoint.X = topRightPoint.X;
                         bottomRightPoint.Y = bottomLeftPoint.Y;
@@ -732,7 +757,7 @@ namespace Branevik.PhotoManager.ImageEditor
                 int newWidth = topRightPoint.X - topLeftPoint.X;
                 int newHeight = bottomLeftPoint.Y - topLeftPoint.Y;
                 m_cropRect = new Rectangle(topLeftPoint, new Size(newWidth, newHeight));
-                Invalidate();
+                m_PictureBox.Invalidate();
             }
         }
 
@@ -756,15 +781,19 @@ namespace Branevik.PhotoManager.ImageEditor
 
             if (m_IsCropping)
             {
-                e.Graphics.DrawRectangle(new Pen(new SolidBrush(_CROP_BORDER_COLOR)), m_cropRect);
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_North));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_South));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_East));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_West));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_NorthEast));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_NorthWest));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_SouthEast));
-                e.Graphics.FillRectangle(new SolidBrush(_CROP_HANDLE_COLOR), GetCropHandle(_SouthWest));
+                using (Pen pen = new Pen(_CROP_BORDER_COLOR))
+                using (SolidBrush brush = new SolidBrush(_CROP_HANDLE_COLOR))
+                {
+                    e.Graphics.DrawRectangle(pen, m_cropRect);
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_North));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_South));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_East));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_West));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_NorthEast));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_NorthWest));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_SouthEast));
+                    e.Graphics.FillRectangle(brush, GetCropHandle(_SouthWest));
+                }
             }
         }
 
@@ -778,9 +807,9 @@ namespace Branevik.PhotoManager.ImageEditor
             float yOrientation = 0;
 
             // Each axis gives a factor only when the image is larger than the control, and that
-            // factor is scaled to 90% of a fit. For example, with a control of 1000x700, an image
-            // of 2000x1000 and a 45 px toolbar: x = 45, y = 700 / 955 * 90 ≈ 65.97, so the zoom is
-            // 45.
+            // factor is scaled to 90% of a fit. The smaller factor is used, or the only one. For
+            // example, with a control of 1000x700, an image of 2000x1000 and a 45 px toolbar:
+            // x = 45, y = 700 / 955 * 90 ≈ 65.97, so the zoom is 45.
             if (this.Width < imgOriginal.Width)
             {
                 xOrientation = (float)this.Width / (float)imgOriginal.Width;
@@ -793,11 +822,11 @@ namespace Branevik.PhotoManager.ImageEditor
                 yOrientation = yOrientation * 90;
             }
 
-            if (xOrientation > yOrientation && yOrientation > 0)
+            if (yOrientation > 0 && (xOrientation >= yOrientation || xOrientation == 0))
             {
                 UpdateZoomState((int)yOrientation);
             }
-            else if (yOrientation > xOrientation && xOrientation > 0)
+            else if (xOrientation > 0)
             {
                 UpdateZoomState((int)xOrientation);
             }
@@ -884,9 +913,10 @@ namespace Branevik.PhotoManager.ImageEditor
             int newWidth = Convert.ToInt32(imageHeight * imgOriginal.Width);
             Size newSize = GetNewSizeByWidth(newWidth);
 
-            Bitmap bmPhoto = new Bitmap(newSize.Width, newSize.Height, imgPhoto.PixelFormat);
-            Graphics grPhoto = Graphics.FromImage(bmPhoto);
-            grPhoto.DrawImage(imgPhoto, 0, 0, newSize.Width, newSize.Height);
+            // The default 32-bit format is used: an indexed format makes Graphics.FromImage throw.
+            Bitmap bmPhoto = new Bitmap(newSize.Width, newSize.Height);
+            using (Graphics grPhoto = Graphics.FromImage(bmPhoto))
+                grPhoto.DrawImage(imgPhoto, 0, 0, newSize.Width, newSize.Height);
             return bmPhoto;
         }
 

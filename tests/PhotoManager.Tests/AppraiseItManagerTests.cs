@@ -151,6 +151,8 @@ namespace Branevik.PhotoManager.Tests
                 string photo = host.Image("big.png", 2048, 1536);
                 CAppraisalPhotoFrame frame = host.Addendum("sp_46_13").Frames[0];
                 frame.CurrentFrameImagePath = photo;
+                // A GIF is read with a palette.
+                host.Addendum("sp_46_13").Frames[1].CurrentFrameImagePath = host.Image("small.gif", 200, 100);
                 host.Addendum("sp_46_13").HasBeenEdited = true;
 
                 host.Manager.TransferToAppraisal(host.Toolkit, true);
@@ -163,6 +165,8 @@ namespace Branevik.PhotoManager.Tests
                     Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
                     Assert.Equal(new Size(1024, 768), image.Size);
                 }
+                using (Image image = Image.FromFile(host.Report()["Image.Comp2"]))
+                    Assert.Equal(new Size(1024, 512), image.Size);
                 Assert.True(File.Exists(photo));
             }
         }

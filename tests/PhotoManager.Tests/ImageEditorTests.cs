@@ -87,6 +87,45 @@ namespace Branevik.PhotoManager.Tests
                 Click(editor, "btnTurnLeft_Click");
                 Click(editor, "btnReset_Click");
                 Assert.Equal(new Size(200, 300), WorkingImage(editor).Size);
+
+                // A save that fails on closing keeps the editor open with its edits.
+                Classes.Utilities.IOUtility.TempFolderPath = Path.Combine(host.Folder, "missing");
+                FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                using (TestHost.AnswerMessageBoxes(DialogResult.Yes))
+                    TestHost.Call(editor, "frmImageEditor2_FormClosing", null, closing);
+                Assert.True(closing.Cancel);
+            }
+        }
+
+        [Fact]
+        public void DraggingACropCornerPastTheMinimumKeepsTheOppositeEdges()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            using (frmImageEditor editor = new frmImageEditor())
+            {
+                editor.FilePath = host.Image("crop.jpg", 300, 200);
+                Click(editor, "btnCrop_Click");
+                Control box = TestHost.Field<Control>(editor, "cropBoxPanel");
+                Assert.Equal(new Rectangle(0, 0, 100, 100), box.Bounds);
+
+                foreach (string handler in new[] { "cropBoxPanel_MouseDown", "cropBoxPanel_MouseMove" })
+                    TestHost.Call(editor, handler, box, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                TestHost.Call(editor, "cropBoxPanel_MouseMove", box, new MouseEventArgs(MouseButtons.Left, 1, 95, 95, 0));
+
+                Assert.Equal(new Rectangle(90, 90, 10, 10), box.Bounds);
+            }
+        }
+
+        [Fact]
+        public void ResizeInPixelsKeepsTheTypedSizeAndTheRatio()
+        {
+            using (frmResize dialog = new frmResize(800, 600))
+            {
+                TestHost.Field<RadioButton>(dialog, "radPixel").Checked = true;
+                TestHost.Field<NumericUpDown>(dialog, "widthPixelsUpDown").Value = 250;
+
+                Assert.Equal(250, dialog.ImageWidth);
+                Assert.Equal(188, dialog.ImageHeight);
             }
         }
     }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Branevik.PhotoManager.Classes.Utilities;
 using Branevik.PhotoManager.Controls;
 using Branevik.PhotoManager.Controls.UserControls;
 using Branevik.PhotoManager.Forms;
@@ -34,6 +36,33 @@ namespace Branevik.PhotoManager.Tests
                 Assert.Equal(DialogResult.OK, splash.DialogResult);
                 using (Form main = splash.ApplicationForm)
                     Assert.IsType<frmMain>(main);
+            }
+        }
+
+        [Fact]
+        public void ASecondStartLeavesTheTempImagesOfTheRunningOne()
+        {
+            using (TestHost host = new TestHost("ListPhotoAddenda="))
+            using (Mutex running = new Mutex(true, "896F0009-9856-46fb-AC7F-B6E8AF66F113"))
+            {
+                string working = Path.Combine(host.Manager.TempImageFolder, "working.jpg");
+                string optimized = ImageManipulation.CreateNewTempFilePath();
+                File.WriteAllText(working, "");
+                File.WriteAllText(optimized, "");
+                try
+                {
+                    using (TestHost.AnswerMessageBoxes(DialogResult.OK))
+                        Program.Main(new string[0]);
+
+                    Assert.True(File.Exists(working));
+                    Assert.True(File.Exists(optimized));
+                }
+                finally
+                {
+                    File.Delete(working);
+                    File.Delete(optimized);
+                    running.ReleaseMutex();
+                }
             }
         }
 
@@ -83,9 +112,20 @@ namespace Branevik.PhotoManager.Tests
                     TestHost.Call(turner, "btnPrevious_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "a.jpg", "b.jpg" }, ThumbnailNames(form));
 
-                    // Raising the count in the Settings view shows the folder on one page.
+                    // Turning the page disposes the thumbnails of the page before.
+                    List<Control> firstPage = TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls.Cast<Control>().ToList();
+                    TestHost.Call(turner, "btnNext_Click", null, EventArgs.Empty);
+                    Assert.All(firstPage, thumbnail => Assert.True(thumbnail.IsDisposed));
+                    // A list of files shown from the second page starts again at the first.
+                    panel.LoadFileList(Directory.GetFiles(Path.Combine(host.Folder, "photos")).OrderBy(file => file).ToList());
+                    Assert.Equal(new[] { "a.jpg", "b.jpg" }, ThumbnailNames(form));
+
+                    // Raising the count in the Settings view shows the folder on one page, in a
+                    // new panel; the old one disposes its thumbnails.
+                    List<Control> shown = TestHost.Field<FlowLayoutPanel>(panel, "flowLayoutPanelMain").Controls.Cast<Control>().ToList();
                     uc_Settings settings = TestHost.Field<uc_Settings>(form, "_SettingsControl");
                     TestHost.Field<NumericUpDown>(settings, "numThumbnailCount").Value = 5;
+                    Assert.All(shown, thumbnail => Assert.True(thumbnail.IsDisposed));
                     panel = TestHost.Field<WindowsThumbnailPanel>(form, "windowsThumbnailPanel1");
                     Assert.Equal(new[] { "a.jpg", "b.jpg", "c.jpg" }, ThumbnailNames(form));
                     Assert.False(TestHost.Field<WindowsThumbnailPanelPageTurner>(panel, "windowsThumbnailPanelPageTurner1").Visible);
@@ -118,6 +158,12 @@ namespace Branevik.PhotoManager.Tests
                     Assert.False(asked);
 
                     TestHost.Call(form, "ProcessCmdKey", new Message(), Keys.Control | Keys.A);
+                    // Delete typed in the history box edits its text.
+                    ComboBox history = TestHost.Field<ComboBox>(form, "cbRecentHistory");
+                    using (TestHost.AnswerDialog<frmDeleteFileDialog>(dialog => { asked = true; dialog.DialogResult = DialogResult.No; }))
+                        TestHost.Call(form, "ProcessCmdKey", Message.Create(history.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero), Keys.Delete);
+                    Assert.False(asked);
+
                     TestHost.AnswerDialog<frmDeleteFileDialog>(dialog => dialog.DialogResult = DialogResult.Yes);
                     TestHost.Call(form, "ProcessCmdKey", new Message(), Keys.Delete);
                     Assert.False(File.Exists(b));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -59,16 +60,31 @@ namespace Branevik.PhotoManager.Tests
         [Fact]
         public void ClearingAFrameEmptiesItsPhotoInTheAddendum()
         {
-            using (TestHost host = new TestHost("ListPhotoAddenda=subphoto", "Image.SubjectRear=/photos/rear.jpg"))
+            using (TestHost host = new TestHost("ListPhotoAddenda=subphoto;addphoto", "Image.SubjectRear=/photos/rear.jpg"))
             using (frmMain form = host.MainForm())
             {
-                Control frame = ShowAddendum(form, "Subject Photos").Controls[1];
-                Assert.Equal("/photos/rear.jpg", ((IPhotoAddendaFrame)frame).ImageLocation);
+                form.Show();
+                FlowLayoutPanel frames = ShowAddendum(form, "Subject Photos");
+                PhotoAddendaFrame frame = (PhotoAddendaFrame)frames.Controls[1];
+                Assert.Equal("/photos/rear.jpg", frame.ImageLocation);
 
                 TestHost.Call(frame, "clearPhotoToolStripMenuItem_Click", null, EventArgs.Empty);
 
                 Assert.Equal("", host.Addendum("subphoto").Frames[1].CurrentFrameImagePath);
                 Assert.True(host.Addendum("subphoto").HasBeenEdited);
+
+                // Emptied captions show again once they have text.
+                frame.Line1 = "";
+                frame.Line1 = "Back yard";
+                frame.Line2 = "";
+                frame.Line2 = "From the north";
+                Assert.True(TestHost.Field<Label>(frame, "lblLine1").Visible);
+                Assert.True(TestHost.Field<Label>(frame, "lblLine2").Visible);
+
+                // Showing another addendum disposes the frames of this one.
+                List<Control> shown = frames.Controls.Cast<Control>().ToList();
+                ShowAddendum(form, "Additional Photos");
+                Assert.All(shown, control => Assert.True(control.IsDisposed));
             }
         }
 

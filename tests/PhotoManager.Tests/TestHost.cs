@@ -69,7 +69,7 @@ namespace Branevik.PhotoManager.Tests
             {
                 using (Graphics g = Graphics.FromImage(bitmap))
                     g.Clear(Color.CornflowerBlue);
-                bitmap.Save(path, path.EndsWith(".png") ? ImageFormat.Png : ImageFormat.Jpeg);
+                bitmap.Save(path, path.EndsWith(".png") ? ImageFormat.Png : path.EndsWith(".gif") ? ImageFormat.Gif : ImageFormat.Jpeg);
             }
             return path;
         }
@@ -95,16 +95,30 @@ namespace Branevik.PhotoManager.Tests
         /// </summary>
         public static Timer AnswerDialog<T>(Action<T> answer) where T : Form
         {
+            return Answer(form => form is T, form => answer((T)form), true);
+        }
+
+        /// <summary>
+        /// Answers every message box, which Mono shows as a form of its own, until disposed.
+        /// </summary>
+        public static Timer AnswerMessageBoxes(DialogResult result)
+        {
+            return Answer(form => form.GetType().Name == "MessageBoxForm", form => form.DialogResult = result, false);
+        }
+
+        private static Timer Answer(Predicate<Form> match, Action<Form> answer, bool once)
+        {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T)
+                    if (match(form))
                     {
-                        timer.Dispose();
-                        answer((T)form);
+                        if (once)
+                            timer.Dispose();
+                        answer(form);
                         return;
                     }
                 }

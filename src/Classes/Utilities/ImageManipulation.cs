@@ -92,10 +92,9 @@ namespace Branevik.PhotoManager.Classes.Utilities
                 double newHeight;
                 double factor;
                 double inversFactor;
-                // The longer side is scaled to its limit. A 1000×500 image becomes 190×95, and a
-                // 500×1000 image becomes 85×170. A wide image may still come out taller than 170,
-                // for example 200×190 becomes 190×180.
-                if (origWidth > origHeight)
+                // The side that reaches its limit first is scaled to it. A 1000×500 image becomes
+                // 190×95, a 500×1000 image becomes 85×170, and a 200×190 image becomes 178×170.
+                if (origWidth / origHeight > 190.0 / 170.0)
                 {
                     factor = origHeight / origWidth;
                     newWidth = 190;
@@ -153,9 +152,9 @@ namespace Branevik.PhotoManager.Classes.Utilities
                 float ratio = (float)im.Height / (float)im.Width;
                 int height = (int)(inWidth * ratio);
 
-                // A Bitmap cannot be created with every source pixel format; indexed formats make
-                // Graphics.FromImage throw.
-                using (Bitmap newBitmap = new Bitmap((int)inWidth, (int)height, im.PixelFormat))
+                // The new bitmap has the default 32-bit format, not the source's: an indexed format,
+                // as many GIF and PNG files have, makes Graphics.FromImage throw.
+                using (Bitmap newBitmap = new Bitmap((int)inWidth, (int)height))
                 {
                     using (Graphics g = Graphics.FromImage(newBitmap))
                     {
