@@ -189,6 +189,7 @@ namespace Branevik.PhotoManager.Controls
 			if (enumIDL == null)
 				return subItems;
 
+			string[] disallowedNames = m_strDisallowedList.Split(';');
 			IntPtr ptrChildPIDL = IntPtr.Zero;
 			int iFetched = 0;
 
@@ -200,7 +201,7 @@ namespace Branevik.PhotoManager.Controls
 				{
 					ShellItem subItem = new ShellItem(m_shRootShell, ptrChildPIDL, this);
 
-                    if (Array.IndexOf(m_strDisallowedList.Split(';'), subItem.DisplayName) < 0)
+                    if (Array.IndexOf(disallowedNames, subItem.DisplayName) < 0)
                         subItems.Add(subItem);
                     else
                         subItem.Dispose();

@@ -86,13 +86,7 @@ namespace Branevik.PhotoManager.Controls
             {
                 if (flowLayoutPanelMain != null)
                 {
-                    flowLayoutPanelMain.SuspendLayout();
-                    // From the end, because disposing a child removes it from the collection.
-                    for (int i = flowLayoutPanelMain.Controls.Count - 1; i >= 0; i--)
-                    {
-                        flowLayoutPanelMain.Controls[i].Dispose();
-                    }
-                    flowLayoutPanelMain.ResumeLayout();
+                    ClearFlowLayoutPanel();
                 }
 
                 if (components != null)
