@@ -17,7 +17,7 @@ namespace Branevik.PhotoManager.Classes
   public class AppraiseItManager : SharedConfig
   {
     // dictionary that contains information about available form addenda
-    private const string _PhotogragphAddendaXmlFile = "PhotoAddenda.xml";
+    private const string _PhotographAddendaXmlFile = "PhotoAddenda.xml";
 
     // xml node pertaining to the subject street address
     private const string _SubjectStreetAddress = "SubjectStreetAddress";
@@ -41,7 +41,7 @@ namespace Branevik.PhotoManager.Classes
     {
       // The dictionary file is expected beside the application; InitAppraiseItManager throws
       // FileNotFoundException before anything reads it if it is missing.
-      m_strPhotoAddendaDictionary = Path.Combine(this.AppDir, _PhotogragphAddendaXmlFile);
+      m_strPhotoAddendaDictionary = Path.Combine(this.AppDir, _PhotographAddendaXmlFile);
       m_PhotographAddendaSettings = new CAppraisalSettings();
     }
 
@@ -368,9 +368,8 @@ namespace Branevik.PhotoManager.Classes
         {
           // A group setting puts the file in the shared data folder; otherwise it is a
           // per-installation file under the add-on folder.
-          string dll = this.DataDir; 
           photoDescriptionsFile = Path.Combine(
-                                                dll,
+                                                this.DataDir,
                                                 "GroupPhotoDescriptions.txt");
         }
         else
@@ -440,11 +439,7 @@ namespace Branevik.PhotoManager.Classes
     /// </summary>
     public override Icon ProgramIcon
     {
-      get
-      {
-        Icon appIcon = Properties.Resources.PhotoManager;
-        return appIcon;
-      }
+      get { return Properties.Resources.PhotoManager; }
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using Branevik.Lib.Tra;
 using Branevik.PhotoManager.Classes;
 
 namespace Branevik.PhotoManager.Classes.Utilities
@@ -23,7 +22,7 @@ namespace Branevik.PhotoManager.Classes.Utilities
                 // user's Personal folder.
                 string path = Path.Combine(
                     Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                    "My " + ((TraConfig)_Manager).ApplicationName,
+                    "My " + _Manager.ApplicationName,
                     _Manager.ProgramName,
                     "OptimizedImages"
                 );
@@ -65,8 +64,7 @@ namespace Branevik.PhotoManager.Classes.Utilities
         public static Image GetThumbnailImage(string inFullFilePath)
         {
             Size originalSize;
-            Image image = ImageManipulation.GetThumbnailImage(inFullFilePath, out originalSize);
-            return image;
+            return ImageManipulation.GetThumbnailImage(inFullFilePath, out originalSize);
         }
 
         /// <summary>
@@ -91,7 +89,7 @@ namespace Branevik.PhotoManager.Classes.Utilities
                 double newWidth;
                 double newHeight;
                 double factor;
-                double inversFactor;
+                double inverseFactor;
                 // The side that reaches its limit first is scaled to it. A 1000×500 image becomes
                 // 190×95, a 500×1000 image becomes 85×170, and a 200×190 image becomes 178×170.
                 if (origWidth / origHeight > 190.0 / 170.0)
@@ -102,9 +100,9 @@ namespace Branevik.PhotoManager.Classes.Utilities
                 }
                 else
                 {
-                    inversFactor = origWidth / origHeight;
+                    inverseFactor = origWidth / origHeight;
                     newHeight = 170;
-                    newWidth = inversFactor * newHeight;
+                    newWidth = inverseFactor * newHeight;
                 }
 
                 int imageWidth = (int)newWidth;
@@ -143,25 +141,25 @@ namespace Branevik.PhotoManager.Classes.Utilities
             string inFullFilePath,
             string outFullFilePath,
             int inWidth,
-            int CompressionsLevel)
+            int inQuality)
         {
             using (Image im = Image.FromFile(inFullFilePath))
             {
                 // Height follows the requested width at the source ratio. A 1600×1200 image at
                 // width 800 gives 800×600, with truncation.
-                float ratio = (float)im.Height / (float)im.Width;
+                float ratio = (float)im.Height / im.Width;
                 int height = (int)(inWidth * ratio);
 
                 // The new bitmap has the default 32-bit format, not the source's: an indexed format,
                 // as many GIF and PNG files have, makes Graphics.FromImage throw.
-                using (Bitmap newBitmap = new Bitmap((int)inWidth, (int)height))
+                using (Bitmap newBitmap = new Bitmap(inWidth, height))
                 {
                     using (Graphics g = Graphics.FromImage(newBitmap))
                     {
-                        g.DrawImage(im, 0, 0, (int)inWidth, (int)height);
+                        g.DrawImage(im, 0, 0, inWidth, height);
 
-                        // This is the place where we store the final image Compression_Level up.
-                        using (EncoderParameter eparam = new EncoderParameter(Encoder.Quality, (long)CompressionsLevel))
+                        // This is the place where we store the final image quality.
+                        using (EncoderParameter eparam = new EncoderParameter(Encoder.Quality, inQuality))
                         {
                             // get the image codec for jpeg
                             ImageCodecInfo ici = GetEncoderInfo("image/jpeg");
