@@ -41,10 +41,10 @@ namespace Branevik.PhotoManager.Controls
         /// The manager supplies the private and temp image folders used by paste and drop, so it
         /// must be non-null before either runs.
         /// </summary>
-        public PhotoAddendaFrame(AppraiseItManager input)
+        public PhotoAddendaFrame(AppraiseItManager manager)
         {
             InitializeComponent();
-            this.m_AppraiseItManager = input;
+            this.m_AppraiseItManager = manager;
             SetEventHandlers();
             // The context menu is built here rather than in InitializeComponent, so the menu
             // fields stay null until this call.
@@ -423,20 +423,18 @@ namespace Branevik.PhotoManager.Controls
                     {
                         // The clipboard image is saved as a new uniquely named JPEG in the private
                         // folder, so any file the frame held before is left untouched.
-                        var tempFolder = m_AppraiseItManager         .PrivateDir;
-                        var tempFolder2 = tempFolder + Path.DirectorySeparatorChar;
-                        var ImageLocation = IOUtility.CreateUniqueFilePath(tempFolder2, ".jpg");
-                        img.Save( ImageLocation, ImageFormat.Jpeg);
+                        var imageLocation = IOUtility.CreateUniqueFilePath(m_AppraiseItManager.PrivateDir, ".jpg");
+                        img.Save( imageLocation, ImageFormat.Jpeg);
 
-                        // Assigning the property, not the local of the same name, is what loads
-                        // the thumbnail and raises the change event.
-                        this.ImageLocation = ImageLocation;
+                        // Assigning the property is what loads the thumbnail and raises the
+                        // change event.
+                        this.ImageLocation = imageLocation;
                     }
                 else
                 {
-                    string MsgBoxTitle  = Branevik.PhotoManager.Properties.Resources.MsgBoxTitle_Notice;
-                    string ErrorMessage = Branevik.PhotoManager.Properties.Resources.ErrMsg_NoImageDataInClipboard;
-                    MessageBox.Show(ErrorMessage ,MsgBoxTitle,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+                    string msgBoxTitle  = Branevik.PhotoManager.Properties.Resources.MsgBoxTitle_Notice;
+                    string errorMessage = Branevik.PhotoManager.Properties.Resources.ErrMsg_NoImageDataInClipboard;
+                    MessageBox.Show(errorMessage ,msgBoxTitle,MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 
                 }
             }
@@ -510,8 +508,8 @@ namespace Branevik.PhotoManager.Controls
             {
                 // Only WindowsThumbnail payloads are handled; frame payloads accepted in DragEnter
                 // fall through and change nothing.
-                var PicData = (WindowsThumbnail)e.Data.GetData(typeof(WindowsThumbnail));
-                if( PicData != null )// dropping photo 
+                var picData = (WindowsThumbnail)e.Data.GetData(typeof(WindowsThumbnail));
+                if( picData != null )// dropping photo 
                 {
                     #region [] Key information and Calcs
 
@@ -531,7 +529,7 @@ namespace Branevik.PhotoManager.Controls
 
                     // copy the image to a new file named with a Guid.
 
-                        File.Copy(PicData.ImageLocation, outputLocation);
+                        File.Copy(picData.ImageLocation, outputLocation);
 
                     #endregion
 
@@ -542,15 +540,15 @@ namespace Branevik.PhotoManager.Controls
 
                     if(Branevik.PhotoManager.Properties.Settings.Default.AutomaticallyRecycleImages)
                     {
-                        PicData.Hide();
-                        Branevik.PhotoManager.Classes.Utilities.IOUtility.MoveToRecycleBin( PicData.ImageLocation);
+                        picData.Hide();
+                        Branevik.PhotoManager.Classes.Utilities.IOUtility.MoveToRecycleBin( picData.ImageLocation);
                     }
                     else
                     {
                         // show the thumbnail has been used
-                        PicData.HasThumbnailBeenUsed = true;
+                        picData.HasThumbnailBeenUsed = true;
                         // render it again.
-                        PicData.Invalidate();
+                        picData.Invalidate();
                     }
 
                     #endregion

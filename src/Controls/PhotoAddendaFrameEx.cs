@@ -22,7 +22,7 @@ namespace Branevik.PhotoManager.Controls
     public class PhotoAddendaFrameEx : UserControl, IPhotoAddendaFrame
     {
         private ThumbnailControl picMain;
-        private Label txtLine1;
+        private Label lblLine1;
         private ContextMenuStrip contextMenuStrip;
         private Label lblDescription;
         private ComboBox ddlLine2;
@@ -37,10 +37,10 @@ namespace Branevik.PhotoManager.Controls
         /// </summary>
         readonly AppraiseItManager m_AppraiseItManager;
 
-        public PhotoAddendaFrameEx(AppraiseItManager input)
+        public PhotoAddendaFrameEx(AppraiseItManager manager)
         {
             InitializeComponent();
-            m_AppraiseItManager = input;
+            m_AppraiseItManager = manager;
             // The handlers must be wired after InitializeComponent, because they attach to the
             // child controls it creates.
             SetEventHandlers();
@@ -53,8 +53,8 @@ namespace Branevik.PhotoManager.Controls
             {
                 if (picMain != null)
                     picMain.Dispose();
-                if (txtLine1 != null)
-                    txtLine1.Dispose();
+                if (lblLine1 != null)
+                    lblLine1.Dispose();
                 if (contextMenuStrip != null)
                     contextMenuStrip.Dispose();
                 if (lblDescription != null)
@@ -88,24 +88,24 @@ namespace Branevik.PhotoManager.Controls
             MouseMove += Control_MouseMove;
             tableLayoutPanel.MouseMove += Control_MouseMove;
             picMain.MouseMove += Control_MouseMove;
-            txtLine1.MouseMove += Control_MouseMove;
+            lblLine1.MouseMove += Control_MouseMove;
             lblDescription.MouseMove += Control_MouseMove;
 
             DragEnter += Control_DragEnter;
             tableLayoutPanel.DragEnter += Control_DragEnter;
             picMain.DragEnter += Control_DragEnter;
-            txtLine1.DragEnter += Control_DragEnter;
+            lblLine1.DragEnter += Control_DragEnter;
             lblDescription.DragEnter += Control_DragEnter;
 
             DragDrop += Control_DragDrop;
             tableLayoutPanel.DragDrop += Control_DragDrop;
             picMain.DragDrop += Control_DragDrop;
-            txtLine1.DragDrop += Control_DragDrop;
+            lblLine1.DragDrop += Control_DragDrop;
             lblDescription.DragDrop += Control_DragDrop;
 
             // Both caption controls raise the frame-changed event on any text change, including
             // changes made through the Line1 and Line2 setters.
-            txtLine1.TextChanged += TextBox_TextChanged;
+            lblLine1.TextChanged += TextBox_TextChanged;
             ddlLine2.TextChanged += TextBox_TextChanged;
         }
 
@@ -158,9 +158,9 @@ namespace Branevik.PhotoManager.Controls
                 imageLocationValue = value;
                 // Null and empty both count as no photo and clear the thumbnail. Any other value
                 // is handed to the thumbnail loader without checking that the file exists.
-                bool wasPictureLoaded = imageLocationValue != null && imageLocationValue.Length > 0;
+                bool hasImageLocation = imageLocationValue != null && imageLocationValue.Length > 0;
 
-                if (!wasPictureLoaded)
+                if (!hasImageLocation)
                 {
                     picMain.ClearThumbnail();
                 }
@@ -181,11 +181,11 @@ namespace Branevik.PhotoManager.Controls
         {
             get
             {
-                return txtLine1.Text;
+                return lblLine1.Text;
             }
             set
             {
-                txtLine1.Text = value;
+                lblLine1.Text = value;
                 if (OnPhotoAddendaFrameChanged != null)
                 {
                     OnPhotoAddendaFrameChanged(this, new PhotoFrameEventArgs(ImageLocation, Line1, Line2));
@@ -252,7 +252,7 @@ namespace Branevik.PhotoManager.Controls
             this.btnAddPhotoDescription = new System.Windows.Forms.Button();
             this.tableLayoutPanel = new System.Windows.Forms.TableLayoutPanel();
             this.lblDescription = new System.Windows.Forms.Label();
-            this.txtLine1 = new System.Windows.Forms.Label();
+            this.lblLine1 = new System.Windows.Forms.Label();
             this.ddlLine2 = new System.Windows.Forms.ComboBox();
             this.tableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
@@ -289,7 +289,7 @@ namespace Branevik.PhotoManager.Controls
             this.tableLayoutPanel.Controls.Add(this.lblDescription, 0, 0);
             this.tableLayoutPanel.Controls.Add(this.picMain, 0, 1);
             this.tableLayoutPanel.Controls.Add(this.btnAddPhotoDescription, 1, 3);
-            this.tableLayoutPanel.Controls.Add(this.txtLine1, 0, 2);
+            this.tableLayoutPanel.Controls.Add(this.lblLine1, 0, 2);
             this.tableLayoutPanel.Controls.Add(this.ddlLine2, 0, 3);
             this.tableLayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel.GrowStyle = System.Windows.Forms.TableLayoutPanelGrowStyle.FixedSize;
@@ -317,18 +317,18 @@ namespace Branevik.PhotoManager.Controls
             this.lblDescription.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblDescription.Click += new System.EventHandler(this.control_Click);
             // 
-            // txtLine1
+            // lblLine1
             // 
-            this.tableLayoutPanel.SetColumnSpan(this.txtLine1, 2);
-            this.txtLine1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtLine1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.txtLine1.Location = new System.Drawing.Point(3, 138);
-            this.txtLine1.Margin = new System.Windows.Forms.Padding(3);
-            this.txtLine1.Name = "txtLine1";
-            this.txtLine1.Size = new System.Drawing.Size(159, 17);
-            this.txtLine1.TabIndex = 1;
-            this.txtLine1.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-            this.txtLine1.Click += new System.EventHandler(this.control_Click);
+            this.tableLayoutPanel.SetColumnSpan(this.lblLine1, 2);
+            this.lblLine1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lblLine1.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.lblLine1.Location = new System.Drawing.Point(3, 138);
+            this.lblLine1.Margin = new System.Windows.Forms.Padding(3);
+            this.lblLine1.Name = "lblLine1";
+            this.lblLine1.Size = new System.Drawing.Size(159, 17);
+            this.lblLine1.TabIndex = 1;
+            this.lblLine1.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.lblLine1.Click += new System.EventHandler(this.control_Click);
             // 
             // ddlLine2
             // 
@@ -457,11 +457,9 @@ namespace Branevik.PhotoManager.Controls
                 {
                     using (Image img = Clipboard.GetImage())
                     {
-                        string tempDir = m_AppraiseItManager.PrivateDir;
-                        string filePathRoot = tempDir + Path.DirectorySeparatorChar;
                         // The name comes from a unique-path helper in the private folder, so a
                         // paste never replaces an existing file.
-                        string filePath = IOUtility.CreateUniqueFilePath(filePathRoot, ".jpg");
+                        string filePath = IOUtility.CreateUniqueFilePath(m_AppraiseItManager.PrivateDir, ".jpg");
                         img.Save(filePath, System.Drawing.Imaging.ImageFormat.Jpeg);
 
                         // The slot stores only the saved file's path. The clipboard image can be
@@ -551,9 +549,7 @@ namespace Branevik.PhotoManager.Controls
         {
             if (OnCustomClick != null)
             {
-                object o = this;
-                EventArgs args = EventArgs.Empty;
-                OnCustomClick(o, args);
+                OnCustomClick(this, EventArgs.Empty);
             }
         }
 
@@ -612,16 +608,13 @@ namespace Branevik.PhotoManager.Controls
                 IDataObject data = e.Data;
                 // Drags carrying a thumbnail or another photo frame are accepted as a copy. For
                 // anything else the effect is left unchanged, so the drop is refused.
-                bool dataPresentWindowsThumbnail = data.GetDataPresent(typeof(WindowsThumbnail));
-
-                if (dataPresentWindowsThumbnail)
+                if (data.GetDataPresent(typeof(WindowsThumbnail)))
                 {
                     e.Effect = DragDropEffects.Copy;
                 }
                 else
                 {
-                    bool dataIsPhotoAddendaFrame = data.GetDataPresent(typeof(PhotoAddendaFrameEx)) || data.GetDataPresent(typeof(PhotoAddendaFrame));
-                    if (dataIsPhotoAddendaFrame)
+                    if (data.GetDataPresent(typeof(PhotoAddendaFrameEx)) || data.GetDataPresent(typeof(PhotoAddendaFrame)))
                     {
                         e.Effect = DragDropEffects.Copy;
                     }

@@ -22,12 +22,12 @@ namespace Branevik.PhotoManager.Controls
 		/// <summary>
 		/// Create a new instance of this control.
 		/// </summary>
-		/// <param name="value">AppraiseItManager object specifying the current appraisal file.</param>
-		public PhotoAddendaPanel (AppraiseItManager value, TraToolkit toolkit)
+		/// <param name="manager">AppraiseItManager object specifying the current appraisal file.</param>
+		public PhotoAddendaPanel (AppraiseItManager manager, TraToolkit toolkit)
 		{
 			InitializeComponent();
 
-			m_AppraiseItManager = value;
+			m_AppraiseItManager = manager;
 			m_Toolkit = toolkit;
 		}
 
@@ -137,7 +137,7 @@ namespace Branevik.PhotoManager.Controls
 							// Handlers are attached after the initial values are set, so change
 							// events raised by those setters never reach this panel.
 							new_frame_ex.OnPhotoAddendaFrameChanged += new PhotoAddendaFrameEx.PhotoAddendaFrameChangedEventHandler(OnPhotoAddendaFrameChanged);
-							new_frame_ex.OnCustomClick += new EventHandler(temp_OnCustomClick);
+							new_frame_ex.OnCustomClick += new EventHandler(frame_OnCustomClick);
 
 							flowLayoutPanelPhotoFrames.Controls.Add(new_frame_ex);
 						}
@@ -169,7 +169,7 @@ namespace Branevik.PhotoManager.Controls
 								new_frame.Line2 = o_frame.Cells[1].Text;
 
 							new_frame.OnPhotoAddendaFrameChanged += new PhotoAddendaFrame.PhotoAddendaFrameChangedEventHandler(OnPhotoAddendaFrameChanged);
-							new_frame.OnCustomClick += new EventHandler(temp_OnCustomClick);
+							new_frame.OnCustomClick += new EventHandler(frame_OnCustomClick);
 
 							flowLayoutPanelPhotoFrames.Controls.Add(new_frame);
 						}
@@ -201,7 +201,7 @@ namespace Branevik.PhotoManager.Controls
 		/// <summary>
 		/// When each frame is clicked, transfer focus to the flow panel so the mouse wheel will function.
 		/// </summary>
-		private void temp_OnCustomClick(object sender, EventArgs e)
+		private void frame_OnCustomClick(object sender, EventArgs e)
 		{
 			try
 			{
@@ -469,21 +469,15 @@ namespace Branevik.PhotoManager.Controls
 		/// </summary>
 		private void ResizeControls()
 		{
-			Size clientSize = flowLayoutPanelPhotoFrames.ClientSize;
-			int clientWidth = clientSize.Width;
+			int clientWidth = flowLayoutPanelPhotoFrames.ClientSize.Width;
 
 			// Account for margin settings on the controls and not allow them to go beyond the available client area.
 			foreach (Control ctl in flowLayoutPanelPhotoFrames.Controls)
 			{
-				Padding margins = ctl.Margin;
-				int left = margins.Left;
-				int right = margins.Right;
 				// Each control fills the client width minus its own horizontal margins. For
 				// example, a width of 315 with margins of 3 and 3 gives 309, so no horizontal
 				// scrolling is needed.
-				int width = clientWidth - left - right;
-
-				ctl.Width = width;
+				ctl.Width = clientWidth - ctl.Margin.Left - ctl.Margin.Right;
 			}
 		}
 
