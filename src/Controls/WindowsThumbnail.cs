@@ -246,9 +246,7 @@ namespace Branevik.PhotoManager.Controls
             // another panel
             try
             {
-                MouseButtons button = e.Button;
-                bool isLeftButton = (button == MouseButtons.Left);
-                if (isLeftButton)
+                if (e.Button == MouseButtons.Left)
                 {
                     // The tile itself is the drag payload. DoDragDrop does not return until the
                     // drop finishes or is cancelled.
@@ -265,12 +263,9 @@ namespace Branevik.PhotoManager.Controls
         {
             try
             {
-                IDataObject data = e.Data;
-                Type windowsThumbnailType = typeof(WindowsThumbnail);
                 // Only payloads of this control's own type are accepted. Any other data leaves
                 // Effect at its default, so the cursor shows that no drop is possible.
-                bool hasData = data.GetDataPresent(windowsThumbnailType);
-                if (hasData)
+                if (e.Data.GetDataPresent(typeof(WindowsThumbnail)))
                 {
                     // Move is offered here even though the drag source allows Copy as well.
                     e.Effect = DragDropEffects.Move;
@@ -377,7 +372,7 @@ namespace Branevik.PhotoManager.Controls
             else
             {
                 // Bytes
-                fSize = nBytes/1;
+                fSize = nBytes;
                 strFileSize = string.Format("{0} Byes", fSize);
             }
 
@@ -506,8 +501,7 @@ namespace Branevik.PhotoManager.Controls
                 // Names longer than 16 characters keep their first 16 and get " ..." added. For
                 // example, "holiday_beach_2.jpg" (19 characters) becomes "holiday_beach_2. ...".
                 // The getter returns this shortened label text, not the full name.
-                string newText = value.Length > 16 ? (value.Substring(0, 16) + " ...") : value;
-                pictureLabel.Text = newText;
+                pictureLabel.Text = value.Length > 16 ? (value.Substring(0, 16) + " ...") : value;
             }
         }
 

@@ -74,10 +74,10 @@ namespace Branevik.PhotoManager.Controls
         /// constructor, thus this is not instantiated in time to be used 
         /// within the parent's constructor.
         /// </summary>
-        /// <param name="value"></param>
-        public void InitializeAppraiseItManager(AppraiseItManager value)
+        /// <param name="manager"></param>
+        public void InitializeAppraiseItManager(AppraiseItManager manager)
         {
-            m_AppraiseItManager = value;
+            m_AppraiseItManager = manager;
         }
 
         protected override void Dispose(bool disposing)
@@ -162,7 +162,7 @@ namespace Branevik.PhotoManager.Controls
             flowLayoutPanelMain.ResumeLayout();
         }
 
-        public void LoadDirectory(string value)
+        public void LoadDirectory(string folderPath)
         {
             m_mainForm.StatusText = "Loading images.  Please wait.";
             try
@@ -171,8 +171,8 @@ namespace Branevik.PhotoManager.Controls
                 m_mainForm.Cursor = Cursors.AppStarting;
                 try
                 {
-                    m_FolderPath = value;
-                    m_ListImageFiles = IOUtility.GetFiles(value,
+                    m_FolderPath = folderPath;
+                    m_ListImageFiles = IOUtility.GetFiles(folderPath,
                                                           Properties.Resources.Filter_ImageFileType,
                                                           GetFileSortOption(Properties.Settings.Default.SortBy_Option),
                                                           Properties.Settings.Default.SortBy_Ascending);
@@ -346,9 +346,7 @@ namespace Branevik.PhotoManager.Controls
                 string strConfirmTitle = "Delete Multiple Items";
                 string strConfirmMsg = string.Format("Are you sure you want to move these {0} items to the Recycle Bin?",
                                                      listSelectedImages.Count);
-                MessageBoxButtons btn = MessageBoxButtons.YesNo;
-                MessageBoxIcon ico = MessageBoxIcon.Question;
-                if (MessageBox.Show(this, strConfirmMsg, strConfirmTitle, btn, ico) == DialogResult.Yes)
+                if (MessageBox.Show(this, strConfirmMsg, strConfirmTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     bDeleteAnyFiles = true;
                     IOUtility.DeleteFiles(listSelectedImages);
@@ -438,7 +436,7 @@ namespace Branevik.PhotoManager.Controls
                 thumbnail.TabStop = false;
                 thumbnail.Size = Properties.Settings.Default.ThumbnailSize;
                 thumbnail.OnThumbnailActivated += WindowsThumbnail_OnThumbnailActivated;
-                thumbnail.OnCustomClick += temp_OnCustomClick;
+                thumbnail.OnCustomClick += thumbnail_OnCustomClick;
                 // The control is added to the panel before SetImage is called on it.
                 flowLayoutPanelMain.Controls.Add(thumbnail);
                 thumbnail.SetImage(filePath);
@@ -491,11 +489,11 @@ namespace Branevik.PhotoManager.Controls
         /// Convert text value to appropriate FileSortOption for
         /// the sort method being employed...
         /// </summary>
-        /// <param name="input"></param>
+        /// <param name="sortOption"></param>
         /// <returns></returns>
-        private IOUtility.FileSortOption GetFileSortOption(string input)
+        private IOUtility.FileSortOption GetFileSortOption(string sortOption)
         {
-            switch (input)
+            switch (sortOption)
             {
                 case "Date Created":
                     return IOUtility.FileSortOption.DateCreated;
@@ -514,9 +512,9 @@ namespace Branevik.PhotoManager.Controls
         /// found within this thumbnail panel.  If the thumbnail is not found,
         /// it simply returns zero.
         /// </summary>
-        /// <param name="value"></param>
+        /// <param name="thumbnail"></param>
         /// <returns></returns>
-        private int GetThumbnailLocation(WindowsThumbnail value)
+        private int GetThumbnailLocation(WindowsThumbnail thumbnail)
         {
             // A thumbnail that is not found reports position 0, which is indistinguishable from
             // the first thumbnail.
@@ -526,7 +524,7 @@ namespace Branevik.PhotoManager.Controls
                 WindowsThumbnail cell = flowLayoutPanelMain.Controls[i] as WindowsThumbnail;
                 // Matching is by ImageLocation, so if two thumbnails share a path the first one
                 // wins.
-                if (cell.ImageLocation == value.ImageLocation)
+                if (cell.ImageLocation == thumbnail.ImageLocation)
                 {
                     iReturn = i;
                     break;
@@ -708,8 +706,7 @@ namespace Branevik.PhotoManager.Controls
             try
             {
                 IDataObject data = e.Data;
-                bool bThumbnail = data.GetDataPresent(typeof(WindowsThumbnail));
-                if (bThumbnail)
+                if (data.GetDataPresent(typeof(WindowsThumbnail)))
                 {
                     // Thumbnails dragged within the panel get a Move effect; frames from a report
                     // get Copy. Any other data leaves the effect unchanged, so it cannot be
@@ -718,9 +715,8 @@ namespace Branevik.PhotoManager.Controls
                 }
                 else
                 {
-                    bool bExt = (data.GetDataPresent(typeof(PhotoAddendaFrameEx)) ||
-                                 data.GetDataPresent(typeof(PhotoAddendaFrame)));
-                    if (bExt)
+                    if (data.GetDataPresent(typeof(PhotoAddendaFrameEx)) ||
+                        data.GetDataPresent(typeof(PhotoAddendaFrame)))
                     {
                         e.Effect = DragDropEffects.Copy;
                     }
@@ -744,7 +740,7 @@ namespace Branevik.PhotoManager.Controls
             }
         }
 
-        private void temp_OnCustomClick(object sender, EventArgs e)
+        private void thumbnail_OnCustomClick(object sender, EventArgs e)
         {
             try
             {
