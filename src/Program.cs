@@ -53,8 +53,7 @@ namespace Branevik.PhotoManager {
                 try {
                     // Only run once
                     if (!createdNew) {
-                        string programName = appManager.ProgramName;
-                        string msg = string.Format("Another instance of {0} is already running.", programName);
+                        string msg = string.Format("Another instance of {0} is already running.", appManager.ProgramName);
                         GuiUtility.ShowInfoDialog(null, msg);
                     }
                     else {

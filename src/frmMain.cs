@@ -51,13 +51,13 @@ namespace Branevik.PhotoManager
 		/// <summary>
 		/// This form displays a tree of the computer with image manipulating functionality.
 		/// </summary>
-		/// <param name="value">The Appraise-It! manager containing the data being displayed on the form.</param>
+		/// <param name="manager">The Appraise-It! manager containing the data being displayed on the form.</param>
 		/// <param name="toolkit">The tra toolkit providing Appraise-It! communication.</param>
-		public frmMain(AppraiseItManager value, TraToolkit toolkit) 
+		public frmMain(AppraiseItManager manager, TraToolkit toolkit) 
 		{
 			InitializeComponent();
 
-			m_AppraiseItManager = value;
+			m_AppraiseItManager = manager;
 			m_Toolkit = toolkit;
 			// Must run before LoadRootNodes, which fills _BrowseControl, and before the settings
 			// and search events below are hooked, because every one of these controls is created
@@ -181,14 +181,10 @@ namespace Branevik.PhotoManager
 		}
 		private System.Drawing.Size GetWindowsThumbnailPanelSize()
 		{
-			System.Drawing.Size size;
 			int height = this.pnlNavigation.Height;
 			int x = this.pnlNavigation.Location.X + this.pnlNavigation.Width + 5;
-			int y = pnlNavigation.Location.Y;
-			System.Drawing.Point newLocation = new Point(x, y);
-			double width = this.pnlPhotoAddenda.Location.X - newLocation.X;
-			size = new Size(Convert.ToInt32(width-5), height);
-			return size;
+			int width = this.pnlPhotoAddenda.Location.X - x;
+			return new Size(width-5, height);
 		}
 
 		/// <summary>
@@ -218,18 +214,18 @@ namespace Branevik.PhotoManager
 
 				// The drives are put in nodes before the root node joins the tree. On failure the
 				// shell items made so far are disposed, so the tree never holds a partial list.
-				List<ShellItem> drive = myComputer.GetSubFolders();
+				List<ShellItem> drives = myComputer.GetSubFolders();
 				try
 				{
-					foreach (ShellItem t in drive)
+					foreach (ShellItem drive in drives)
 					{
 						TreeNode thisNode = new TreeNode();
-						thisNode.Name = t.DisplayName;
-						thisNode.Text = t.DisplayName;
-						thisNode.ImageIndex = t.IconIndex;
-						thisNode.SelectedImageIndex = t.IconIndex;
-						thisNode.Tag = t;
-						if (t.IsFolder && t.HasSubFolder)
+						thisNode.Name = drive.DisplayName;
+						thisNode.Text = drive.DisplayName;
+						thisNode.ImageIndex = drive.IconIndex;
+						thisNode.SelectedImageIndex = drive.IconIndex;
+						thisNode.Tag = drive;
+						if (drive.IsFolder && drive.HasSubFolder)
 						{
 							// A placeholder child makes the expand arrow show without reading the
 							// drive now. The tree view is expected to replace "PH" with the real
@@ -246,9 +242,9 @@ namespace Branevik.PhotoManager
 				}
 				catch (Exception)
 				{
-					foreach (ShellItem t in drive)
+					foreach (ShellItem drive in drives)
 					{
-						t.Dispose();
+						drive.Dispose();
 					}
 					throw;
 				}
@@ -739,8 +735,7 @@ namespace Branevik.PhotoManager
 			pnlNavigation.Controls.Clear();
 			// The sender must be a ToolStripButton. Any other sender throws here, after the panel
 			// has already been cleared.
-			ToolStripButton locOb = (ToolStripButton)sender;
-			locOb.Checked = true;
+			((ToolStripButton)sender).Checked = true;
 		}
 		#endregion
 		#region Combo Box Events
