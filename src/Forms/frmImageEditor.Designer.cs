@@ -335,8 +335,8 @@ namespace Branevik.PhotoManager.Forms
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Image Editor";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmImageEditor2_FormClosing);
-			this.Load += new System.EventHandler(this.frmImageEditor2_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmImageEditor_FormClosing);
+			this.Load += new System.EventHandler(this.frmImageEditor_Load);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.control_KeyDown);
 			this.pnlMain.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox)).EndInit();
@@ -380,13 +380,13 @@ namespace Branevik.PhotoManager.Forms
 			get { return this.filePathValue; }
 			set
 			{
-				using (var sourceImage = System.Drawing.Image.FromFile(value))
+				using (var fileImage = System.Drawing.Image.FromFile(value))
 				{
 					if (this.sourceImage != null) this.sourceImage.Dispose();
-					this.sourceImage = new System.Drawing.Bitmap(sourceImage);
+					this.sourceImage = new System.Drawing.Bitmap(fileImage);
 					this.baseWidth = this.sourceImage.Width;
 					this.baseHeight = this.sourceImage.Height;
-					this.WorkingImage = new System.Drawing.Bitmap(sourceImage);
+					this.WorkingImage = new System.Drawing.Bitmap(fileImage);
 
 					this.filePathValue = value;
 					this.CroppingEnabled = false;
@@ -459,12 +459,8 @@ namespace Branevik.PhotoManager.Forms
 		private void ZoomImage(int percentage)
 		{
 			var factor = percentage / 100.0;
-			var newWidth = this.baseWidth * factor;
-			var newHeight = this.baseHeight * factor;
-			var newWidth2 = (int)System.Math.Round(newWidth);
-			var newHeight2 = (int)System.Math.Round(newHeight);
-			this.pictureBox.Width = newWidth2;
-			this.pictureBox.Height = newHeight2;
+			this.pictureBox.Width = (int)System.Math.Round(this.baseWidth * factor);
+			this.pictureBox.Height = (int)System.Math.Round(this.baseHeight * factor);
 			this.zoomPercentage = percentage;
 		}
 
@@ -495,12 +491,12 @@ namespace Branevik.PhotoManager.Forms
 			int y = newMousePoint.Y;
 			int panelWidth = this.cropBoxPanel.Width;
 			int panelHeight = this.cropBoxPanel.Height;
-			int leftStart = panelWidth - 5;
-			int topStart = panelHeight - 5;
+			int rightStart = panelWidth - 5;
+			int bottomStart = panelHeight - 5;
 			bool isTop = y <= 5;
-			bool isBottom = y >= topStart;
+			bool isBottom = y >= bottomStart;
 			bool isLeft = x <= 5;
-			bool isRight = x >= leftStart;
+			bool isRight = x >= rightStart;
 			bool isTopLeft = isTop && isLeft;
 			bool isTopRight = isTop && isRight;
 			bool isBottomRight = isBottom && isRight;
@@ -527,14 +523,14 @@ namespace Branevik.PhotoManager.Forms
 					var panelWidth = (double)(this.pnlMain.Width);
 					var panelHeight = (double)(this.pnlMain.Height);
 					var panelRatio = panelWidth / panelHeight;
-					var imageWidth1 = (double)(this.baseWidth);
-					var imageHeight1 = (double)(this.baseHeight);
-					var imageRatio = imageWidth1 / imageHeight1;
+					var imageWidth = (double)(this.baseWidth);
+					var imageHeight = (double)(this.baseHeight);
+					var imageRatio = imageWidth / imageHeight;
 					double percentage;
 					if (panelRatio > imageRatio)
-						percentage = (panelHeight / imageHeight1) * 100;
+						percentage = (panelHeight / imageHeight) * 100;
 					else
-						percentage = (panelWidth / imageWidth1) * 100;
+						percentage = (panelWidth / imageWidth) * 100;
 					var nearestPercent = (int)System.Math.Floor(percentage);
 					this.ZoomImage(nearestPercent);
 				}

@@ -82,24 +82,21 @@ namespace Branevik.PhotoManager.Forms
 						{
 							try
 							{
-								var brightness = dlg.Brightness;
-								var contrast = dlg.Contrast;
-
 								// Brightness is a shift added to each colour channel: 50 gives
 								// +0.5, -100 gives -1.0 (black).
-								var brightnessDouble = (brightness / 100.0f);
+								var brightnessShift = (dlg.Brightness / 100.0f);
 								// Contrast is a scale on each channel: 0 leaves it at 1
 								// (unchanged), 50 gives 1.5, -100 gives 0.
-								var contrastDouble = ((contrast / 100.0f) + 1f);
+								var contrastScale = ((dlg.Contrast / 100.0f) + 1f);
 								// In a 5x5 colour matrix the diagonal scales R, G, B and A, and
 								// the last row adds a fixed offset. Alpha stays as it is.
 								var transformationMatrix = new float[][]
 								{
-									new float[] { contrastDouble, 0f, 0f, 0f, 0f },
-									new float[] { 0f, contrastDouble, 0f, 0f, 0f },
-									new float[] { 0f, 0f, contrastDouble, 0f, 0f },
+									new float[] { contrastScale, 0f, 0f, 0f, 0f },
+									new float[] { 0f, contrastScale, 0f, 0f, 0f },
+									new float[] { 0f, 0f, contrastScale, 0f, 0f },
 									new float[] { 0f, 0f, 0f, 1f, 0f },
-									new float[] { brightnessDouble, brightnessDouble, brightnessDouble, 0f, 1f }
+									new float[] { brightnessShift, brightnessShift, brightnessShift, 0f, 1f }
 								};
 								using (var attributes = new System.Drawing.Imaging.ImageAttributes())
 								{
@@ -159,8 +156,7 @@ namespace Branevik.PhotoManager.Forms
 				int imageHeight = this.WorkingImage.Height;
 				using (var dlg = new Branevik.PhotoManager.Forms.frmResize(imageWidth, imageHeight))
 				{
-					var dr = dlg.ShowDialog(this);
-					if (dr == System.Windows.Forms.DialogResult.OK)
+					if (dlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
 					{
 						int newWidth = dlg.ImageWidth;
 						int newHeight = dlg.ImageHeight;
@@ -274,8 +270,7 @@ namespace Branevik.PhotoManager.Forms
 					dlg.ZoomLevel = this.zoomPercentage;
 					if (dlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
 					{
-						var newZoomLevel = dlg.ZoomLevel;
-						this.ZoomImage(newZoomLevel);
+						this.ZoomImage(dlg.ZoomLevel);
 						CheckZoomMenuItem(btnCustomZoom);
 					}
 				}
@@ -344,12 +339,10 @@ namespace Branevik.PhotoManager.Forms
 
 				// This turns display pixels into image pixels. At 50% zoom, a box at X 40 that is
 				// 60 wide becomes X 80, 120 wide.
-				var x1 = (cropBoxX / this.zoomPercentage * 100.0);
-				var y1 = (cropBoxY / this.zoomPercentage * 100.0);
-				var width1 = (cropBoxWidth / this.zoomPercentage * 100.0);
-				var height1 = (cropBoxHeight / this.zoomPercentage * 100.0);
-				int x = (int)System.Math.Round(x1), y = (int)System.Math.Round(y1);
-				int width = (int)System.Math.Round(width1), height = (int)System.Math.Round(height1);
+				int x = (int)System.Math.Round(cropBoxX / this.zoomPercentage * 100.0);
+				int y = (int)System.Math.Round(cropBoxY / this.zoomPercentage * 100.0);
+				int width = (int)System.Math.Round(cropBoxWidth / this.zoomPercentage * 100.0);
+				int height = (int)System.Math.Round(cropBoxHeight / this.zoomPercentage * 100.0);
 
 				var source = new System.Drawing.Rectangle(0, 0, width, height);
 				var destination = new System.Drawing.Rectangle(x, y, width, height);
@@ -417,15 +410,14 @@ namespace Branevik.PhotoManager.Forms
 			{
 				// DrawRectangle covers width+1 by height+1 pixels. Taking 1 off keeps the right
 				// and bottom border lines inside the panel.
-				var penWidth = this.cropBoxPanel.Width - 1;
+				var panelWidth = this.cropBoxPanel.Width - 1;
 				var panelHeight = this.cropBoxPanel.Height - 1;
-				var rectangle = new System.Drawing.Rectangle(0, 0, penWidth, panelHeight);
+				var rectangle = new System.Drawing.Rectangle(0, 0, panelWidth, panelHeight);
 				using (var brush = new System.Drawing.SolidBrush(this.cropBoxColor))
 				{
 					using (var pen = new System.Drawing.Pen(brush, 1f))
 					{
-						var graphics = e.Graphics;
-						graphics.DrawRectangle(pen, rectangle);
+						e.Graphics.DrawRectangle(pen, rectangle);
 					}
 				}
 			}
@@ -436,14 +428,11 @@ namespace Branevik.PhotoManager.Forms
 		{
 			try
 			{
-				var button = e.Button;
-				bool isLeftButton = (button == System.Windows.Forms.MouseButtons.Left);
-				if (isLeftButton)
+				if (e.Button == System.Windows.Forms.MouseButtons.Left)
 				{
-					var mousePoint = e.Location;
 					// The grabbed region (edge, corner or centre) is fixed when the button goes
 					// down and used for the whole drag.
-					this.cropBoxMousePosition = GetCropBoxMousePosition(mousePoint);
+					this.cropBoxMousePosition = GetCropBoxMousePosition(e.Location);
 				}
 			}
 			catch (System.Exception ex) { Branevik.PhotoManager.Forms.ErrorHandlers.HandleException(this, ex); }
@@ -457,23 +446,18 @@ namespace Branevik.PhotoManager.Forms
 				var newMouseX = newMousePoint.X;
 				var newMouseY = newMousePoint.Y;
 
-				var button = e.Button;
-				bool isLeftButton = (button == System.Windows.Forms.MouseButtons.Left);
-				if (isLeftButton)
+				if (e.Button == System.Windows.Forms.MouseButtons.Left)
 				{
-					bool hasLastMousePoint = this.lastCropBoxMousePoint.HasValue;
-					if (hasLastMousePoint)
+					if (this.lastCropBoxMousePoint.HasValue)
 					{
 						// The mouse point is moved into picture box coordinates. Moves that land
 						// outside the picture are ignored, which keeps the drag over the image.
 						var newParentMousePoint = this.cropBoxPanel.PointToScreen(newMousePoint);
 						var newPictureBoxPoint = this.pictureBox.PointToClient(newParentMousePoint);
-						var x0 = newPictureBoxPoint.X;
-						var y0 = newPictureBoxPoint.Y;
 
 						var isMouseOffScreen = (
-							x0 < 0 || x0 > this.pictureBox.Width ||
-							y0 < 0 || y0 > this.pictureBox.Height
+							newPictureBoxPoint.X < 0 || newPictureBoxPoint.X > this.pictureBox.Width ||
+							newPictureBoxPoint.Y < 0 || newPictureBoxPoint.Y > this.pictureBox.Height
 						);
 						if (!isMouseOffScreen)
 						{
@@ -494,7 +478,7 @@ namespace Branevik.PhotoManager.Forms
 							var oldPanelHeight = this.cropBoxPanel.Height;
 
 							int newPanelLeft, newPanelTop, newPanelWidth, newPanelHeight;
-							int newMouseX2, newMouseY2;
+							int newLastMouseX, newLastMouseY;
 							if (this.cropBoxMousePosition == CropBoxMousePosition.TopLeft)
 							{
 								newPanelLeft = oldPanelLeft + xDifference;
@@ -504,8 +488,8 @@ namespace Branevik.PhotoManager.Forms
 								// After a top-left drag, the mouse sits on the panel's new
 								// top-left corner, so the stored point becomes (0,0) in the moved
 								// panel.
-								newMouseX2 = 0;
-								newMouseY2 = 0;
+								newLastMouseX = 0;
+								newLastMouseY = 0;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.TopRight)
@@ -514,8 +498,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop + yDifference;
 								newPanelWidth = oldPanelWidth + xDifference;
 								newPanelHeight = oldPanelHeight - yDifference;
-								newMouseX2 = newPanelWidth;
-								newMouseY2 = 0;
+								newLastMouseX = newPanelWidth;
+								newLastMouseY = 0;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.BottomRight)
@@ -524,8 +508,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop;
 								newPanelWidth = oldPanelWidth + xDifference;
 								newPanelHeight = oldPanelHeight + yDifference;
-								newMouseX2 = newPanelWidth;
-								newMouseY2 = newPanelHeight;
+								newLastMouseX = newPanelWidth;
+								newLastMouseY = newPanelHeight;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.BottomLeft)
@@ -534,8 +518,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop;
 								newPanelWidth = oldPanelWidth - xDifference;
 								newPanelHeight = oldPanelHeight + yDifference;
-								newMouseX2 = 0;
-								newMouseY2 = newPanelHeight;
+								newLastMouseX = 0;
+								newLastMouseY = newPanelHeight;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.Top)
@@ -544,8 +528,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop + yDifference;
 								newPanelWidth = oldPanelWidth;
 								newPanelHeight = oldPanelHeight - yDifference;
-								newMouseX2 = newMouseX;
-								newMouseY2 = 0;
+								newLastMouseX = newMouseX;
+								newLastMouseY = 0;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.Right)
@@ -554,8 +538,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop;
 								newPanelWidth = oldPanelWidth + xDifference;
 								newPanelHeight = oldPanelHeight;
-								newMouseX2 = newPanelWidth;
-								newMouseY2 = newMouseY;
+								newLastMouseX = newPanelWidth;
+								newLastMouseY = newMouseY;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.Bottom)
@@ -564,8 +548,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop;
 								newPanelWidth = oldPanelWidth;
 								newPanelHeight = oldPanelHeight + yDifference;
-								newMouseX2 = newMouseX;
-								newMouseY2 = newPanelHeight;
+								newLastMouseX = newMouseX;
+								newLastMouseY = newPanelHeight;
 							}
 
 							else if (this.cropBoxMousePosition == CropBoxMousePosition.Left)
@@ -574,8 +558,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelTop = oldPanelTop;
 								newPanelWidth = oldPanelWidth - xDifference;
 								newPanelHeight = oldPanelHeight;
-								newMouseX2 = 0;
-								newMouseY2 = newMouseY;
+								newLastMouseX = 0;
+								newLastMouseY = newMouseY;
 							}
 
 							else
@@ -586,8 +570,8 @@ namespace Branevik.PhotoManager.Forms
 								newPanelHeight = oldPanelHeight;
 								// When the whole box is moved, the mouse keeps the same place
 								// inside it, so the last point stays the same.
-								newMouseX2 = lastMouseX;
-								newMouseY2 = lastMouseY;
+								newLastMouseX = lastMouseX;
+								newLastMouseY = lastMouseY;
 							}
 
 							// The box is not allowed below MIN_CROP_BOX_SIZE. Positions and the
@@ -599,8 +583,8 @@ namespace Branevik.PhotoManager.Forms
 								var widthDifference = (newPanelWidth - oldPanelWidth);
 								if (newPanelLeft != oldPanelLeft)
 									newPanelLeft = oldPanelLeft - widthDifference;
-								if (newMouseX2 != lastMouseX)
-									newMouseX2 = lastMouseX + widthDifference;
+								if (newLastMouseX != lastMouseX)
+									newLastMouseX = lastMouseX + widthDifference;
 							}
 
 							if (newPanelHeight < MIN_CROP_BOX_SIZE)
@@ -609,16 +593,13 @@ namespace Branevik.PhotoManager.Forms
 								var heightDifference = (newPanelHeight - oldPanelHeight);
 								if (newPanelTop != oldPanelTop)
 									newPanelTop = oldPanelTop - heightDifference;
-								if (newMouseY2 != lastMouseY)
-									newMouseY2 = lastMouseY + heightDifference;
+								if (newLastMouseY != lastMouseY)
+									newLastMouseY = lastMouseY + heightDifference;
 							}
 
-							var newLocation = new System.Drawing.Point(newPanelLeft, newPanelTop);
-							var newMouseLocation = new System.Drawing.Point(newMouseX2, newMouseY2);
-							this.cropBoxPanel.Location = newLocation;
-							var newSize = new System.Drawing.Size(newPanelWidth, newPanelHeight);
-							this.cropBoxPanel.Size = newSize;
-							this.lastCropBoxMousePoint = newMouseLocation;
+							this.cropBoxPanel.Location = new System.Drawing.Point(newPanelLeft, newPanelTop);
+							this.cropBoxPanel.Size = new System.Drawing.Size(newPanelWidth, newPanelHeight);
+							this.lastCropBoxMousePoint = new System.Drawing.Point(newLastMouseX, newLastMouseY);
 
 							var oldRectangle = new System.Drawing.Rectangle(
 								oldPanelLeft, oldPanelTop, oldPanelWidth, oldPanelHeight);
@@ -712,16 +693,10 @@ namespace Branevik.PhotoManager.Forms
 						var heightRatio = newHeight / oldHeight;
 
 						var panelLocation = this.cropBoxPanel.Location;
-						var oldX0 = (double)(panelLocation.X);
-						var oldY0 = (double)(panelLocation.Y);
-						var oldWidth0 = (double)(this.cropBoxPanel.Width);
-						var oldHeight0 = (double)(this.cropBoxPanel.Height);
-						var newX0 = oldX0 * widthRatio;
-						var newY0 = oldY0 * heightRatio;
-						var newWidth0 = oldWidth0 * widthRatio;
-						var newHeight0 = oldHeight0 * heightRatio;
-						int x = (int)System.Math.Round(newX0), y = (int)System.Math.Round(newY0);
-						int width = (int)System.Math.Round(newWidth0), height = (int)System.Math.Round(newHeight0);
+						int x = (int)System.Math.Round(panelLocation.X * widthRatio);
+						int y = (int)System.Math.Round(panelLocation.Y * heightRatio);
+						int width = (int)System.Math.Round(this.cropBoxPanel.Width * widthRatio);
+						int height = (int)System.Math.Round(this.cropBoxPanel.Height * heightRatio);
 						this.cropBoxPanel.Location = new System.Drawing.Point(x, y);
 						this.cropBoxPanel.Width = width;
 						this.cropBoxPanel.Height = height;
@@ -743,7 +718,7 @@ namespace Branevik.PhotoManager.Forms
 			catch (System.Exception ex) { Branevik.PhotoManager.Forms.ErrorHandlers.HandleException(this, ex); }
 		}
 		
-		private void frmImageEditor2_Load(object sender, System.EventArgs e)
+		private void frmImageEditor_Load(object sender, System.EventArgs e)
 		{
 			try { this.DoStretchToFit(); }
 			catch (System.Exception ex) { Branevik.PhotoManager.Forms.ErrorHandlers.HandleException(this, ex); }
@@ -753,9 +728,8 @@ namespace Branevik.PhotoManager.Forms
 		{
 			try
 			{
-				var checked0 = this.btnStretchToFit.Checked;
 				// Scrollbars are needed only when the image is not fitted to the panel.
-				this.pnlMain.AutoScroll = !checked0;
+				this.pnlMain.AutoScroll = !this.btnStretchToFit.Checked;
 			}
 			catch (System.Exception ex) { Branevik.PhotoManager.Forms.ErrorHandlers.HandleException(this, ex); }
 		}
@@ -782,7 +756,7 @@ namespace Branevik.PhotoManager.Forms
 			catch (System.Exception ex) { Branevik.PhotoManager.Forms.ErrorHandlers.HandleException(this, ex); }
 		}
 
-		private void frmImageEditor2_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
+		private void frmImageEditor_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
 			try
 			{

@@ -28,8 +28,7 @@ namespace Branevik.PhotoManager.Forms
                     widthPx = this.widthPixelsUpDown.Value;
                 }
                 // The pixel boxes hold whole numbers, so the cast truncates only a percentage size.
-                int value = (int)widthPx;
-                return value;
+                return (int)widthPx;
             }
         }
 
@@ -46,18 +45,13 @@ namespace Branevik.PhotoManager.Forms
                 {
                     heightPx = this.heightPixelsUpDown.Value;
                 }
-                int value = (int)heightPx;
-                return value;
+                return (int)heightPx;
             }
         }
 
         private bool UsePercentage
         {
-            get
-            {
-                bool usePercent = this.radPercentage.Checked;
-                return usePercent;
-            }
+            get { return this.radPercentage.Checked; }
         }
 
         private decimal AspectRatio
@@ -66,8 +60,7 @@ namespace Branevik.PhotoManager.Forms
             {
                 // Throws DivideByZeroException when the original height is zero; the constructor
                 // does not check for this.
-                decimal aspectRatio = this.originalWidth / this.originalHeight;
-                return aspectRatio;
+                return this.originalWidth / this.originalHeight;
             }
         }
 

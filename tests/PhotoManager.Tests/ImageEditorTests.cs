@@ -92,7 +92,7 @@ namespace Branevik.PhotoManager.Tests
                 Classes.Utilities.IOUtility.TempFolderPath = Path.Combine(host.Folder, "missing");
                 FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
                 using (TestHost.AnswerMessageBoxes(DialogResult.Yes))
-                    TestHost.Call(editor, "frmImageEditor2_FormClosing", null, closing);
+                    TestHost.Call(editor, "frmImageEditor_FormClosing", null, closing);
                 Assert.True(closing.Cancel);
             }
         }
