@@ -41,7 +41,7 @@ namespace Branevik.PhotoManager.ImageEditor
             this.btn400percent = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.btnStretchToFit = new System.Windows.Forms.ToolStripMenuItem();
-            this.btnCutomZoom = new System.Windows.Forms.ToolStripMenuItem();
+            this.btnCustomZoom = new System.Windows.Forms.ToolStripMenuItem();
             this.btnReset = new System.Windows.Forms.ToolStripButton();
             this.pnlMain = new System.Windows.Forms.Panel();
             this.toolStrip1.SuspendLayout();
@@ -218,7 +218,7 @@ namespace Branevik.PhotoManager.ImageEditor
             this.btn400percent,
             this.toolStripSeparator5,
             this.btnStretchToFit,
-            this.btnCutomZoom});
+            this.btnCustomZoom});
             this.btnZoom.Image = ((System.Drawing.Image)(resources.GetObject("btnZoom.Image")));
             this.btnZoom.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btnZoom.ImageTransparentColor = System.Drawing.Color.Magenta;
@@ -282,12 +282,12 @@ namespace Branevik.PhotoManager.ImageEditor
             this.btnStretchToFit.Text = "Fit";
             this.btnStretchToFit.Click += new System.EventHandler(this.btnStretchToFit_Click);
             // 
-            // btnCutomZoom
+            // btnCustomZoom
             // 
-            this.btnCutomZoom.Name = "btnCutomZoom";
-            this.btnCutomZoom.Size = new System.Drawing.Size(152, 22);
-            this.btnCutomZoom.Text = "Custom";
-            this.btnCutomZoom.Click += new System.EventHandler(this.btnCustom_Click);
+            this.btnCustomZoom.Name = "btnCustomZoom";
+            this.btnCustomZoom.Size = new System.Drawing.Size(152, 22);
+            this.btnCustomZoom.Text = "Custom";
+            this.btnCustomZoom.Click += new System.EventHandler(this.btnCustom_Click);
             // 
             // btnReset
             // 
@@ -349,7 +349,7 @@ namespace Branevik.PhotoManager.ImageEditor
         private System.Windows.Forms.ToolStripMenuItem btn200percent;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripMenuItem btnStretchToFit;
-        private System.Windows.Forms.ToolStripMenuItem btnCutomZoom;
+        private System.Windows.Forms.ToolStripMenuItem btnCustomZoom;
         private System.Windows.Forms.ToolStripButton btnReset;
         private System.Windows.Forms.Panel pnlMain;
         private System.Windows.Forms.ToolStripMenuItem btn10percent;

@@ -63,8 +63,7 @@ namespace Branevik.PhotoManager.ImageEditor
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string FileName = openFileDialog.FileName;
-                LoadImage(FileName);
+                LoadImage(openFileDialog.FileName);
             }
         }
 
@@ -213,15 +212,14 @@ namespace Branevik.PhotoManager.ImageEditor
             // The file is read fully into memory and the image is cloned. GDI+ needs a stream to
             // stay open for the life of an image made from it, and cloning lets both the stream
             // and the file be released, so Save can later move the file.
-            byte[] temp = System.IO.File.ReadAllBytes(fullFilePath);
-            using (MemoryStream ms = new MemoryStream(temp))
+            using (MemoryStream ms = new MemoryStream(System.IO.File.ReadAllBytes(fullFilePath)))
             {
-                using (Image img2 = Image.FromStream(ms))
+                using (Image loadedImage = Image.FromStream(ms))
                 {
-                    imgOriginal = (Image)img2.Clone();
+                    imgOriginal = (Image)loadedImage.Clone();
                     // This is a second, independent copy kept only for Reset, so edits made
                     // through imgOriginal never reach it.
-                    imgBackup = (Image)img2.Clone();
+                    imgBackup = (Image)loadedImage.Clone();
                 }
             }
             m_FullFilePath = fullFilePath;
@@ -310,7 +308,7 @@ namespace Branevik.PhotoManager.ImageEditor
                 // same offset.
                 for (int x = 0; x < nWidth; ++x)
                 {
-                    nVal = (int)(p[0] + nBrightness);
+                    nVal = p[0] + nBrightness;
 
                     // Clamping stops byte wrap-around. For example, 200 + 100 gives 300, which is
                     // stored as 255 rather than 44.
@@ -422,12 +420,11 @@ namespace Branevik.PhotoManager.ImageEditor
         {
             // The square is centred on inPoint: it is offset by _CROP_HANDLE_WIDTH, and its side
             // of 4 is twice that value.
-            Rectangle r = new Rectangle()
+            return new Rectangle()
             {
                 Location = new Point((inPoint.X - _CROP_HANDLE_WIDTH), (inPoint.Y - _CROP_HANDLE_WIDTH)),
                 Size = new Size(4, 4)
             };
-            return r;
         }
 
         /// <summary>
@@ -440,7 +437,7 @@ namespace Branevik.PhotoManager.ImageEditor
             int pictureHeight = m_PictureBox.Image.Height;
 
             Size cropBoxSize = new Size(Convert.ToInt32(pictureWidth * .25), Convert.ToInt32(pictureHeight * .25));
-            Point cropBoxPoint = new Point(Convert.ToInt32((pictureWidth - cropBoxSize.Width) / 2), Convert.ToInt32((pictureHeight - cropBoxSize.Height) / 2));
+            Point cropBoxPoint = new Point((pictureWidth - cropBoxSize.Width) / 2, (pictureHeight - cropBoxSize.Height) / 2);
 
             m_cropRect = new Rectangle(cropBoxPoint, cropBoxSize);
         }
@@ -464,8 +461,7 @@ namespace Branevik.PhotoManager.ImageEditor
                 // is returned.
                 using (Bitmap myBitmap = new Bitmap(img))
                 {
-                    Bitmap myCroppedImage = myBitmap.Clone(cropArea, myBitmap.PixelFormat);
-                    return myCroppedImage;
+                    return myBitmap.Clone(cropArea, myBitmap.PixelFormat);
                 }
             }
             catch (Exception ex)
@@ -661,7 +657,7 @@ namespace Branevik.PhotoManager.ImageEditor
             if (form.ShowDialog() == DialogResult.OK)
             {
                 UnCheckAllZoomLevels();
-                btnCutomZoom.Checked = true;
+                btnCustomZoom.Checked = true;
                 UpdateZoomState(form.ZoomLevel);
             }
         }
@@ -812,13 +808,13 @@ namespace Branevik.PhotoManager.ImageEditor
             // x = 45, y = 700 / 955 * 90 ≈ 65.97, so the zoom is 45.
             if (this.Width < imgOriginal.Width)
             {
-                xOrientation = (float)this.Width / (float)imgOriginal.Width;
+                xOrientation = (float)this.Width / imgOriginal.Width;
                 xOrientation = xOrientation * 90;
             }
 
             if (this.Height < imgOriginal.Height)
             {
-                yOrientation = (float)this.Height / ((float)imgOriginal.Height - (float)toolStrip1.Height);
+                yOrientation = (float)this.Height / (imgOriginal.Height - toolStrip1.Height);
                 yOrientation = yOrientation * 90;
             }
 
@@ -907,24 +903,22 @@ namespace Branevik.PhotoManager.ImageEditor
         /// </summary>
         private Image ZoomImage(Image inImage, int zoomLevel)
         {
-            Image imgPhoto = inImage;
-
-            double imageHeight = (double)(zoomLevel) / 100;
-            int newWidth = Convert.ToInt32(imageHeight * imgOriginal.Width);
+            double zoomFactor = (double)(zoomLevel) / 100;
+            int newWidth = Convert.ToInt32(zoomFactor * imgOriginal.Width);
             Size newSize = GetNewSizeByWidth(newWidth);
 
             // The default 32-bit format is used: an indexed format makes Graphics.FromImage throw.
             Bitmap bmPhoto = new Bitmap(newSize.Width, newSize.Height);
             using (Graphics grPhoto = Graphics.FromImage(bmPhoto))
-                grPhoto.DrawImage(imgPhoto, 0, 0, newSize.Width, newSize.Height);
+                grPhoto.DrawImage(inImage, 0, 0, newSize.Width, newSize.Height);
             return bmPhoto;
         }
 
         private Size GetNewSizeByWidth(int newWidth)
         {
             // The height is truncated. For example, a width of 400 with a 600/800 ratio gives 300.
-            float sourceDivider = (float)(imgOriginal.Height) / (float)(imgOriginal.Width);
-            int newHeight = (int)((float)newWidth * sourceDivider);
+            float sourceDivider = (float)(imgOriginal.Height) / imgOriginal.Width;
+            int newHeight = (int)(newWidth * sourceDivider);
             return new Size(newWidth, newHeight);
         }
 
@@ -940,7 +934,7 @@ namespace Branevik.PhotoManager.ImageEditor
             btn100percent.Checked = false;
             btn200percent.Checked = false;
             btn400percent.Checked = false;
-            btnCutomZoom.Checked = false;
+            btnCustomZoom.Checked = false;
             btnStretchToFit.Checked = false;
         }
 
