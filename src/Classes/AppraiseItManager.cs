@@ -236,8 +236,8 @@ namespace Branevik.PhotoManager.Classes
                   // The optimized copy goes to a new temporary file, so the user's source image is
                   // not overwritten.
                   optimizedFilename = Utilities.ImageManipulation.CreateNewTempFilePath();
-                  // Arguments 1024 and 90 are handed to OptimizeImage as given; their meaning lies
-                  // in that method.
+                  // The copy is 1024 pixels wide, kept at the source's ratio, and saved at JPEG
+                  // quality 90.
                   Utilities.ImageManipulation.OptimizeImage(fileName, optimizedFilename,
                     1024,
                     90);

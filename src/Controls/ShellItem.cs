@@ -28,8 +28,7 @@ namespace Branevik.PhotoManager.Controls
 		private string m_strPath = "";
 
 		/// <summary>
-		/// Builds the desktop root. A second call throws, because the flag is set and never reset
-		/// in the shown code.
+		/// Builds the desktop root. A second call throws, because the flag is set and never reset.
 		/// </summary>
 		public ShellItem()
 		{
