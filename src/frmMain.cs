@@ -493,7 +493,6 @@ namespace Branevik.PhotoManager
 		{
 			try
 			{
-				#region Good
 				// -=[ Expand the root node ]=-
 				if (_BrowseControl.Nodes.Count > 0) 
 				{
@@ -515,7 +514,6 @@ namespace Branevik.PhotoManager
 				}
 				m_IsProgramLoaded = true;
 				_BrowseControl.Focus();
-				#endregion
 			}
 			catch(Exception exp)
 			{
