@@ -219,20 +219,7 @@ namespace Branevik.PhotoManager
 				{
 					foreach (ShellItem drive in drives)
 					{
-						TreeNode thisNode = new TreeNode();
-						thisNode.Name = drive.DisplayName;
-						thisNode.Text = drive.DisplayName;
-						thisNode.ImageIndex = drive.IconIndex;
-						thisNode.SelectedImageIndex = drive.IconIndex;
-						thisNode.Tag = drive;
-						if (drive.IsFolder && drive.HasSubFolder)
-						{
-							// A placeholder child makes the expand arrow show without reading the
-							// drive now. The tree view is expected to replace "PH" with the real
-							// folders when the node is expanded.
-							thisNode.Nodes.Add("PH");
-						}
-						computerItem.Nodes.Add(thisNode);
+						computerItem.Nodes.Add(ExplorerTreeViewWnd.CreateNode(drive));
 					}
 					// The tree is cleared before the single root is added, so Nodes[0] is always
 					// the computer node. SetNewSelectedTreeNode and the Shown handler depend on

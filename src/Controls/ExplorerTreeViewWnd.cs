@@ -19,17 +19,7 @@ namespace Branevik.PhotoManager.Controls
                     node.Nodes.Clear();
                     foreach (ShellItem item in ((ShellItem)node.Tag).GetSubFolders())
                     {
-                        TreeNode child = new TreeNode();
-                        child.Name = item.DisplayName;
-                        child.Text = item.DisplayName;
-                        child.ImageIndex = item.IconIndex;
-                        child.SelectedImageIndex = item.IconIndex;
-                        child.Tag = item;
-                        if (item.IsFolder && item.HasSubFolder)
-                        {
-                            child.Nodes.Add("PH");
-                        }
-                        node.Nodes.Add(child);
+                        node.Nodes.Add(CreateNode(item));
                     }
                 }
                 finally
@@ -38,6 +28,26 @@ namespace Branevik.PhotoManager.Controls
                 }
             }
             base.OnBeforeExpand(e);
+        }
+
+        /// <summary>
+        /// A node for the shell item, named by its display text, which the saved tree paths are
+        /// made of. A folder with sub-folders gets a "PH" placeholder child, so its expand arrow
+        /// shows without reading the folder now; the placeholder is replaced on first expand.
+        /// </summary>
+        internal static TreeNode CreateNode(ShellItem item)
+        {
+            TreeNode node = new TreeNode();
+            node.Name = item.DisplayName;
+            node.Text = item.DisplayName;
+            node.ImageIndex = item.IconIndex;
+            node.SelectedImageIndex = item.IconIndex;
+            node.Tag = item;
+            if (item.IsFolder && item.HasSubFolder)
+            {
+                node.Nodes.Add("PH");
+            }
+            return node;
         }
     }
 }
